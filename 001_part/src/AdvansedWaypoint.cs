@@ -1,0 +1,198 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AdvansedWaypoint : MonoBehaviour
+{
+  private GameObject Cube;
+  private GameObject[] AdvWay;
+  private GameObject ClosestAdvWay;
+  
+  private int PointsCount;
+  private float DistToAdv = 1000;
+  private int WayRandom;
+  public GameObject WaypointToMove_1;
+  public GameObject WaypointToMove_2;
+  public GameObject WaypointToMove_3;
+  public GameObject WaypointToMove_4;
+
+  private RaycastHit hit;
+  private Vector3 forward;
+    
+  private bool ScanForPoints;
+
+  private int Count = 500;
+  private bool Init;
+
+  public void Start()
+  {
+    Cube = this.transform.GetChild(0).gameObject;
+    Cube.SetActive(false);
+   
+    if((WaypointToMove_1 == null) && (WaypointToMove_2 == null) && (WaypointToMove_3 == null) && (WaypointToMove_4 == null)) ScanForPoints = true;
+  }
+
+  public void KnowDaWay()
+  {
+    if((WaypointToMove_1 == null) && (WaypointToMove_2 == null) && (WaypointToMove_3 == null) && (WaypointToMove_4 == null))
+    {
+      AdvWay = GameObject.FindGameObjectsWithTag("AdvansedWaypoint");
+      PointsCount = AdvWay.Length - 1;
+
+      // Each pass keeps the nearest visible point still in AdvWay; SetNewPoint clears the chosen
+      // one, so the next passes find the next nearest.
+      while(PointsCount > -1)
+      {
+        CheckClose();   
+      }
+
+      WaypointToMove_1 = ClosestAdvWay;
+      // Resetting the best distance is required; otherwise the next pass could only accept points
+      // closer than the one already taken.
+      DistToAdv = 1000;
+      PointsCount = AdvWay.Length-1;      
+      
+      // Later passes stop before index 0, 1 and 2 in turn, so the lowest entries of AdvWay are
+      // left out of those passes.
+      while(PointsCount > 0)
+      {
+        CheckClose();
+      }
+      
+      WaypointToMove_2 = ClosestAdvWay;      
+      DistToAdv = 1000;
+      PointsCount = AdvWay.Length-1;      
+      
+      while(PointsCount > 1)
+      {
+        CheckClose();
+      }
+
+      WaypointToMove_3 = ClosestAdvWay;      
+      DistToAdv = 1000;
+      PointsCount = AdvWay.Length-1;      
+      
+      while(PointsCount > 2)
+      {
+        CheckClose();
+      }        
+      WaypointToMove_4 = ClosestAdvWay;      
+     }
+  }
+
+  public void Update()
+  {
+    var Do = true;
+    if(ScanForPoints == Do)
+    {
+      // While all targets are empty, the scan is retried every 501 frames.
+      if(Count > 0)
+      {
+        Count--;
+      }else
+      {
+        Count = 500;
+        KnowDaWay();
+      }
+    }
+  }
+
+  public void WID(GameObject Monster)
+  {
+    // Range(1,5) with ints gives 1..4; an empty slot falls through to the next, and after slot 4
+    // it falls back to WaypointToMove_1.
+    WayRandom = Random.Range(1,5);
+
+    if( (WaypointToMove_1 == null)&&
+        (WaypointToMove_2 == null)&&
+        (WaypointToMove_3 == null)&&
+        (WaypointToMove_4 == null))
+    {
+      // A waypoint with no targets removes the monster only if the GameObject is named exactly
+      // "EscapePoint".
+      if(this.gameObject.name == "EscapePoint")
+      {
+        Destroy(Monster);
+      }
+    }else
+    {   
+      if(WayRandom == 1) 
+      {  
+        if(WaypointToMove_1 == null)
+        {
+          WayRandom = 2;
+        }else
+        {
+          Monster.SendMessage("FindNextWaypoint", WaypointToMove_1);
+        }
+      }
+
+      if(WayRandom == 2) 
+      {
+        if(WaypointToMove_2 == null)
+        {
+          WayRandom = 3;
+        }else
+        {
+          Monster.SendMessage("FindNextWaypoint", WaypointToMove_2);
+        }      
+      }
+
+      if(WayRandom == 3) 
+      {
+        if(WaypointToMove_3 == null)
+        {
+          WayRandom = 4;
+        }else
+        {
+          Monster.SendMessage("FindNextWaypoint", WaypointToMove_3);
+        }      
+      }
+
+      if(WayRandom == 4) 
+      {
+        if(WaypointToMove_4 == null)
+        {
+          WayRandom = 100;
+        }else
+        {
+          Monster.SendMessage("FindNextWaypoint", WaypointToMove_4);
+        }
+      }
+      if(WayRandom == 100)
+      {
+        Monster.SendMessage("FindNextWaypoint", WaypointToMove_1);
+      }
+    }
+  }
+
+  public void CheckClose() 
+  {
+    var Do = true;
+    // A point counts only if it is at most DistToAdv + 1 away, more than 1 unit away (so the
+    // waypoint does not pick itself) and visible.
+    if(((PointsCount-1) <= AdvWay.Length) && (PointsCount > -1))
+    {
+      if(AdvWay[PointsCount] != null)
+      {
+        if(Vector3.Distance(AdvWay[PointsCount].transform.position, this.transform.position) < DistToAdv + 1)
+        {
+          if(Vector3.Distance(AdvWay[PointsCount].transform.position, this.transform.position) > 1)
+          {      
+            if(GearBox.CheckVisibility(this.gameObject, AdvWay[PointsCount]) == Do)
+            {
+               SetNewPoint();  
+            }
+          }
+        }
+      }
+    } 
+    PointsCount--;
+  }
+
+  public void SetNewPoint()
+  {
+    ClosestAdvWay = AdvWay[PointsCount];
+    AdvWay[PointsCount] = null;
+    DistToAdv = Vector3.Distance(ClosestAdvWay.transform.position, this.transform.position);        
+  }
+}

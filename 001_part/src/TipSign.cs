@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TipSign : MonoBehaviour {
+public bool Rotating=true;
+private Transform ThisTranform;
+
+public void Start ()
+{
+ThisTranform=transform;
+}
+
+
+public void Update ()
+{
+bool boo;
+boo=true;
+
+	if (Rotating==boo)
+	ThisTranform.Rotate(0, 30*Time.deltaTime, 0);
+
+
+}
+}

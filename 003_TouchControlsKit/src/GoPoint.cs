@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// No logic: Start and Update do nothing.
+/// </summary>
+public class GoPoint : MonoBehaviour {
+
+	void Start () 
+	{
+	
+	}
+
+	void Update () {
+	
+	}
+
+	
+}
