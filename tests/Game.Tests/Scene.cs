@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>Builds test scenes the way the host does: objects are filled inactive, then switched on.</summary>
+    public static class Scene
+    {
+        public static void Fresh(string name = "Level1")
+        {
+            Engine.Reset(name);
+            Engine.Print = null;
+            GameStat.ResetGame();
+            GameStat.PlayerO = null; GameStat.PlayerT = null;
+            GameStat.TimeStat = 0; GameStat.SaveModeS = 0; GameStat.Lang = 0;
+            GameStat.ConvState = 0; GameStat.MenState = 0;
+            for (int i = 0; i < GameStat.CoinsTotal.Length; i++) GameStat.CoinsTotal[i] = 0;
+            GearBox.ResetFinder();
+        }
+
+        public static GameObject Object(string name, Vector3 position = default, string tag = "Untagged")
+        {
+            var go = new GameObject(name) { tag = tag };
+            go.transform.position = position;
+            return go;
+        }
+    }
+
+    /// <summary>Records the messages an object receives.</summary>
+    public class Probe : MonoBehaviour
+    {
+        public List<string> Got = new List<string>();
+        void SaveGame() => Got.Add("SaveGame");
+        void LoadGame() => Got.Add("LoadGame");
+        void Reset() => Got.Add("Reset");
+        void Ping(int n) => Got.Add("Ping" + n);
+    }
+}
