@@ -3,13 +3,11 @@
 /// saved selections.
 /// </summary>
 public enum Beh { NoReaction, Agressive, Neutral, Escaping, TurnBasedEnemy }
-public enum Motion { FlyAround, Popup, Rotation, LookAtPlayer }
 public enum Patrol { TwoPointPatrol, AdvancedPatrol, Wandering, StandStill }
 public enum Mod { ClickAndTag, ClickAndMove }
 public enum JoyM { LeftJoy, RightJoy, RightPad }
 public enum AMd { Left, Right, NotMoving }
 public enum Atc { Normal, Psy, Aura }
-public enum MenM { Normal, OnlyLevelChoice, NewGameIsLoad }
 public enum Md { Button, Picture, Score, Link, LoadScene, LocalizedLink, NewGame, SendMessage, QuitApp }
 public enum RMod { ShowOrNot, OneFromAll }
 public enum TargPlat { GooglePlay, Amazon, WindowsUni, WebAll, WebY8, WebKong }
@@ -24,8 +22,4 @@ public enum DoOn_4 { ShowNextDialog, MovePlayerTo, LoadLevel }
 public enum InTy { Hidden, AlwaysShown, UseButton }
 public enum ModeT { Click, Auto, AutoRandom }
 public enum ModeTal { Normal, Device, CallFunction, LineMess }
-public enum ChCo { No, SideQuest }
-public enum SaveGS { No, SaveFirstCharacter }
 public enum SaveMd { Instatnt, GameSave }
-public enum FQMd { AllOnce, ConvAlways }
-public enum ModeQ { ReplaceAfterMainQuest, ReplaceAfterSideQuest, ActivateAtSpecificSideQuest, ActivateAtSpecificMainQuest, PlayerRoleDependent, ShowAndHideOnSideQuest }

@@ -87,7 +87,7 @@ namespace UnityEngine
 
         internal static void ScheduleDestroy(Object o, float t) => doomed.Add((o, Time.time + t));
 
-        static void Kill(Object o)
+        internal static void Kill(Object o)
         {
             if (o.destroyed) return;
             if (o is GameObject g)

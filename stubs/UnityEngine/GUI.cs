@@ -8,12 +8,14 @@ namespace UnityEngine
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
     public enum EventType { MouseDown, MouseUp, Repaint, Layout }
 
+    [System.Serializable]
     public class GUIStyleState
     {
         public Color textColor = Color.black;
         public Texture2D background;
     }
 
+    [System.Serializable]
     public class GUIStyle
     {
         public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
@@ -93,6 +95,7 @@ namespace UnityEngine
     public class GUILayoutOption { }
     public static class GUILayout
     {
+        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) => Label(text, options);
         public static void Label(string text, params GUILayoutOption[] options) =>
             Engine.Drawn.Add(new GUIElement { Kind = "Label", Text = text ?? "" });
     }

@@ -34,6 +34,7 @@ namespace UnityEngine
 
         public static void Destroy(Object o) => Destroy(o, 0);
         public static void Destroy(Object o, float t) { if (!Dead(o)) Engine.ScheduleDestroy(o, t); }
+        public static void DestroyImmediate(Object o) { if (!Dead(o)) Engine.Kill(o); }
         public static void DontDestroyOnLoad(Object o) { if (o is Component c) o = c.gameObject; ((GameObject)o).keep = true; }
 
         public static Object Instantiate(Object original) => Engine.Clone(original, null, null, null);
@@ -253,13 +254,16 @@ namespace UnityEngine
             MethodInfo pick = ms.FirstOrDefault(m => m.GetParameters().Length == 1 && value != null && m.GetParameters()[0].ParameterType.IsInstanceOfType(value))
                 ?? ms.FirstOrDefault(m => m.GetParameters().Length == 1 && value != null && IsNumber(value.GetType()) && IsNumber(m.GetParameters()[0].ParameterType))
                 ?? ms.FirstOrDefault(m => m.GetParameters().Length == 0)
-                ?? ms.FirstOrDefault(m => value == null && !m.GetParameters()[0].ParameterType.IsValueType);
+                ?? ms.FirstOrDefault(m => value == null);
             if (pick == null) throw new ArgumentException($"{name} on {c.GetType().Name} does not take {value?.GetType().Name ?? "null"}");
             object[] args = null;
             if (pick.GetParameters().Length == 1)
             {
                 var pt = pick.GetParameters()[0].ParameterType;
-                args = new[] { value != null && IsNumber(value.GetType()) && IsNumber(pt) ? Convert.ChangeType(value, pt) : value };
+                // No value for a value parameter passes its default (a call such as SendMessage("Buy", 0)
+                // binds the 0 to SendMessageOptions in C#, so the method gets 0 as UnityScript meant).
+                args = new[] { value == null && pt.IsValueType ? Activator.CreateInstance(pt)
+                    : value != null && IsNumber(value.GetType()) && IsNumber(pt) ? Convert.ChangeType(value, pt) : value };
             }
             try { pick.Invoke(c, args); }
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }

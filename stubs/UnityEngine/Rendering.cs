@@ -17,7 +17,10 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
         public bool SetPass(int pass) => true;
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public void SetColor(string name, Color c) { if (name == "_Color") color = c; }
+        public void SetFloat(string name, float v) => floats[name] = v;
+        public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0;
     }
     public class Texture : Object
     {
@@ -135,6 +138,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed = 1;
+        public bool isInitialized => gameObject.activeInHierarchy;
         public string playing;
         public void SetBool(string n, bool v) => parameters[n] = v;
         public void SetFloat(string n, float v) => parameters[n] = v;
@@ -174,7 +178,9 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public int emitted;
+        public float startSize = 1;
         public void Play() => isPlaying = true;
+        public void Pause() => isPlaying = false;
         public void Stop() => isPlaying = false;
         public void Emit(int count) => emitted += count;
     }

@@ -16,8 +16,19 @@ namespace Game.Tests
             GameStat.PlayerO = null; GameStat.PlayerT = null;
             GameStat.TimeStat = 0; GameStat.SaveModeS = 0; GameStat.Lang = 0;
             GameStat.ConvState = 0; GameStat.MenState = 0;
-            for (int i = 0; i < GameStat.CoinsTotal.Length; i++) GameStat.CoinsTotal[i] = 0;
+            System.Array.Clear(GameStat.CoinsTotal); System.Array.Clear(GameStat.ConstantItems); System.Array.Clear(GameStat.UsableItems);
             GearBox.ResetFinder();
+        }
+
+        /// <summary>An object with one component, its fields set before it wakes, as a scene loads it.</summary>
+        public static T Add<T>(string name, System.Action<T> inspector = null, Vector3 position = default, string tag = "Untagged") where T : Component
+        {
+            var go = Object(name, position, tag);
+            go.SetActive(false);
+            var c = go.AddComponent<T>();
+            inspector?.Invoke(c);
+            go.SetActive(true);
+            return c;
         }
 
         public static GameObject Object(string name, Vector3 position = default, string tag = "Untagged")
