@@ -2,6 +2,7 @@ extern alias part1;
 extern alias part3;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Purchaser = part3::Purchaser;
 
@@ -11,6 +12,32 @@ namespace Game.Tests
     public class MenuTests
     {
         public MenuTests() => Scene.Fresh("Men");
+
+        [Fact]
+        public void B2_AllGUI_new_game_shows_loading_then_the_play_scene_and_continue_after_a_save()
+        {
+            Scene.Hosted("Men");
+            Engine.Frames(2);
+            Assert.Equal(new[] { "Quit", "New Game" }, Scene.Drawn());
+
+            Engine.Click("New Game");
+            Engine.Frames(2);
+            Assert.Contains("Loading...", Scene.Drawn("Label"));
+            Engine.Frames(5);
+            Assert.Equal(Host.Scenes.PlayScene, SceneManager.GetActiveScene().name);
+
+            GameStat.SaveGame();
+            SceneManager.LoadScene("Men");
+            Engine.Frames(3);
+            Engine.Click("Continue");
+            Engine.Frames(8);
+            Assert.Equal(Host.Scenes.PlayScene, SceneManager.GetActiveScene().name);
+            Assert.True(GameStat.GoingToPlacePlayer);
+
+            Engine.Click("Nothing here");
+            Engine.Frame();
+            Assert.False(Engine.ClickHit);
+        }
 
         [Fact]
         public void B14_Purchases_fail_unpaid_and_grant_when_the_store_pays()

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -8,8 +9,24 @@ namespace Game.Tests
     /// <summary>Builds test scenes the way the host does: objects are filled inactive, then switched on.</summary>
     public static class Scene
     {
+        static bool hosted;
+        static Scene() => UnityEngine.SceneManagement.SceneManager.sceneLoaded += (s, m) => { if (hosted) Host.Scenes.Build(s.name); };
+
+        /// <summary>Starts in the host's scene of that name; scenes loaded later are built by the host too.</summary>
+        public static void Hosted(string name)
+        {
+            Fresh(name);
+            hosted = true;
+            Host.Scenes.Build(name);
+        }
+
+        /// <summary>The texts of the GUI elements of that kind drawn in the last frame.</summary>
+        public static string[] Drawn(string kind = "Button") =>
+            Engine.Drawn.Where(e => e.Kind == kind).Select(e => e.Text).ToArray();
+
         public static void Fresh(string name = "Level1")
         {
+            hosted = false;
             Engine.Reset(name);
             Engine.Print = null;
             GameStat.ResetGame();
