@@ -171,10 +171,7 @@ public class InventoryUP : MonoBehaviour
 				if (InventoryT.Contains(touchPosition) && InventoryType == InTy.UseButton)
 				{
 					PressDelay = 10;
-					if (!InventOpened)
-					{
-						InventOpened = true;
-					}
+					InventOpened = !InventOpened;
 				}
 				if (InventOpened != flag)
 				{

@@ -29,7 +29,7 @@ public class ObjectAtRandPlace : MonoBehaviour {
 			if(PossibleObjects[AllIterations] == null){
 				AllIterations--;
 			}else{
-				RandVal = Random.Range(0,PossiblePlaces.Length-1);
+				RandVal = Random.Range(0,PossiblePlaces.Length);
 				// A picked place stays marked even when empty, so it is not retried.
 				if(PlacedOfType[RandVal] == 0){
 					PlacedOfType[RandVal] = 1;

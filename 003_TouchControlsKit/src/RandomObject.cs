@@ -44,7 +44,7 @@ public class RandomObject : MonoBehaviour {
 		RanodmVal = Random.Range(0,SummOfChances);
 		for(int r=0;r<AllObjects.Length;r++){
 			if(AllObjects[r].ObjectToShow != null){
-				if(AllObjects[r].Range.x<RanodmVal && AllObjects[r].Range.y>RanodmVal){
+				if(AllObjects[r].Range.x<=RanodmVal+1 && AllObjects[r].Range.y>=RanodmVal+1){
 					AllObjects[r].ObjectToShow.SetActive(true);
 				}else{
 					AllObjects[r].ObjectToShow.SetActive(false);

@@ -130,6 +130,9 @@ namespace UnityEngine
         {
             Time.Advance(Step);
             Drawn.Clear(); GLVertices.Clear(); ClickHit = false;
+            // As in Unity, the Start of every script enabled at the frame's start runs before any Update.
+            foreach (var b in Running())
+                if (!b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Messages.Call(b, "Start"); }
             Each("Update", true);
             Each("LateUpdate");
             Each("OnGUI");
