@@ -86,6 +86,13 @@ namespace Host
             camera.SetActive(true);
             player.SetActive(true);
 
+            // A sign a few steps ahead, with a tag CharacterInteractor knows: walking up to it
+            // brings up the interact button.
+            var sign = Make("Sign", "Comment");
+            sign.transform.position = new Vector3(0, 1.6f, 6);
+            Add<BoxCollider>(sign);
+            sign.SetActive(true);
+
             var script = Scripts();
             Add<AllGUI>(script, g => g.AllButtons = new AllGUI.Buttons[0]);
             Add<part1::InGameMen>(script, m => m.InGameSaveOption = true);
