@@ -487,7 +487,7 @@ public class EventHandler : MonoBehaviour
         if (GameStat.CurrScore[0] > GameStat.TopScore[0])
         {
             GameStat.TopScore[0] = GameStat.CurrScore[0];
-            GameStat.Load("TopScore", GameStat.TopScore[0]);
+            GameStat.Save("TopScore", GameStat.TopScore[0]);
         }
         GameStat.Save("CurrScore", 0);
     }

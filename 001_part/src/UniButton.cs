@@ -205,6 +205,9 @@ public void HandleButton()
 			if (Mode==Md.LoadScene) // load Unity scene
 			SceneManager.LoadScene(HTTPOrScene);
 			
+			if (Mode==Md.NewGame) // new game, then the main scene
+			{ GameStat.NewGame(); SceneManager.LoadScene(GameStat.MainSceneName); }
+			
 			if (Mode==Md.SendMessage) // send some messsage to player
 		    ObjectToSend.SendMessage(HTTPOrScene);
 			

@@ -1,6 +1,7 @@
 // Engine stand-in (not Unity): the frame loop, the stand-in's one own API. It runs what the
-// Unity player ran each frame (Start, Update, LateUpdate, OnGUI, OnRenderObject, then pending
-// Destroy and scene load), and takes the input the host or a test feeds it.
+// Unity player ran each frame (Start, Update, LateUpdate, OnBecameVisible/Invisible, OnGUI,
+// OnRenderObject, then pending Destroy and scene load), and takes the input the host or a test
+// feeds it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,7 +40,7 @@ namespace UnityEngine
         public static void Reset(string scene = "")
         {
             foreach (var g in objects) g.destroyed = true;
-            objects.Clear(); doomed.Clear(); pendingScene = null;
+            objects.Clear(); doomed.Clear(); seen.Clear(); pendingScene = null;
             SceneName = scene; QuitRequested = false;
             Logs.Clear(); OpenedURLs.Clear(); Drawn.Clear(); GLVertices.Clear();
             held.Clear(); down.Clear(); up.Clear(); axes.Clear(); Touches.Clear();
@@ -135,6 +136,7 @@ namespace UnityEngine
                 if (!b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Messages.Call(b, "Start"); }
             Each("Update", true);
             Each("LateUpdate");
+            Visibility();
             Each("OnGUI");
             Each("OnRenderObject");
             clickText = null; clickPoint = null;
@@ -149,6 +151,20 @@ namespace UnityEngine
             down.Clear(); up.Clear();
             foreach (var k in pressed) held.Remove(k);
             pressed.Clear();
+        }
+        /// <summary>A renderer whose centre comes into (or leaves) an enabled camera's view gets
+        /// OnBecameVisible (or OnBecameInvisible).</summary>
+        static readonly HashSet<Renderer> seen = new HashSet<Renderer>();
+        static void Visibility()
+        {
+            var cams = Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>()).Where(c => c.enabled).ToList();
+            foreach (var r in Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Renderer>().ToList()))
+            {
+                bool inView = r.enabled && cams.Any(c => { var p = c.WorldToScreenPoint(r.bounds.center);
+                    return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; });
+                if (inView ? !seen.Add(r) : !seen.Remove(r)) continue;
+                Messages.Send(r.gameObject, inView ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+            }
         }
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
 
