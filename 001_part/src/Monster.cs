@@ -170,6 +170,7 @@ public class Monster : MonoBehaviour
                 
                 if(WaypointO == null)
                 Patrolling = Patrol.Wandering;
+                else if(Patrolling == Patrol.TwoPointPatrol) PatrolState = 1;
             }
             
             if(Patrolling == Patrol.Wandering)    
@@ -223,8 +224,8 @@ public class Monster : MonoBehaviour
     public void Update() 
     {   bool True = true;
         
-        // Death is sent every frame after HP reaches zero, so Death's score and counter updates
-        // repeat; receivers such as RagControl get it each frame too.
+        // Death is sent once, on the first frame after HP reaches zero; receivers such as
+        // RagControl get it then too.
         if(!IsDead && MonsterHP > 0)
         {   if(PlayerObj == null)
             PlayerInit(1); else
@@ -446,7 +447,7 @@ public class Monster : MonoBehaviour
 				farCheck = true;
 			}
             
-        }  else
+        }  else if(!IsDead)
         SendMessage("Death");
 
     }
@@ -501,8 +502,8 @@ public class Monster : MonoBehaviour
     }
     
     /// <summary>
-    /// Reached through SendMessage from Update, so it runs every frame after death: the counter,
-    /// experience, score and coins are added each time.
+    /// Reached through SendMessage from Update once HP is gone; IsDead keeps it to one run, so the
+    /// counter, experience, score and coins are added once.
     /// </summary>
     public void Death()
     {   GameStat.MaxMonsters++;

@@ -31,7 +31,7 @@ public class RagControl : MonoBehaviour
     }
     
     /// <summary>
-    /// Runs again on every repeated Death message; it only sets the same state again.
+    /// Runs on the monster's Death message.
     /// </summary>
     public void Death()
     {   Count = RagParts.Length-1;

@@ -58,7 +58,7 @@ public class NPCAndMonsterAI : MonoBehaviour {
 	/// Shared by all instances. Holds the smallest player distance among OnlyClosest creatures, and
 	/// LateUpdate resets it to 10000.
 	/// </summary>
-	public static float ClosestMonster=0;
+	public static float ClosestMonster=10000;
 
 	private float LiveEnergy=100f;//Энергия жизни - отнимает ее у игрока
 	private float HitPoints=100f;//Жизнь вообще!
