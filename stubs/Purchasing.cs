@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable, NonConsumable }
 
     /// <summary>Store-specific ids of one product: id to the stores that use it.</summary>
     public class IDs : Dictionary<string, string[]>
@@ -66,21 +66,19 @@ namespace UnityEngine.Purchasing
         public static StandardPurchasingModule Instance() => instance;
     }
 
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined }
+    public enum InitializationFailureReason { }
 
     public class Product
     {
         public ProductDefinition definition { get; internal set; }
-        public bool availableToPurchase => true;
     }
 
     public class ProductCollection
     {
         internal readonly List<Product> list = new List<Product>();
         public Product WithID(string id) => list.Find(p => p.definition.id == id);
-        public Product[] all => list.ToArray();
     }
 
     public class PurchaseEventArgs
@@ -91,7 +89,6 @@ namespace UnityEngine.Purchasing
     public interface IExtensionProvider { }
     public interface IStoreController
     {
-        ProductCollection products { get; }
         void InitiatePurchase(string productId);
     }
     public interface IStoreListener

@@ -31,10 +31,9 @@ namespace UnityEngine
         internal static Vector2? clickPoint;
         public static Action<string> Print = Console.WriteLine;
 
-        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static readonly List<Touch> Touches = new List<Touch>();
-        public static Vector3 MousePosition;
 
         /// <summary>Starts from nothing: no objects, prefs, input or time.</summary>
         public static void Reset(string scene = "")
@@ -43,7 +42,7 @@ namespace UnityEngine
             objects.Clear(); doomed.Clear(); seen.Clear(); pendingScene = null;
             SceneName = scene; QuitRequested = false;
             Logs.Clear(); OpenedURLs.Clear(); Drawn.Clear(); GLVertices.Clear();
-            held.Clear(); down.Clear(); up.Clear(); axes.Clear(); Touches.Clear();
+            held.Clear(); down.Clear(); axes.Clear(); Touches.Clear();
             clickText = null; clickPoint = null;
             PlayerPrefs.Clear(null);
             Time.Reset();
@@ -56,7 +55,7 @@ namespace UnityEngine
         public static void Press(KeyCode k) { held.Add(k); down.Add(k); pressed.Add(k); }
         static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         public static void Hold(KeyCode k) { if (held.Add(k)) down.Add(k); }
-        public static void Release(KeyCode k) { if (held.Remove(k)) up.Add(k); }
+        public static void Release(KeyCode k) => held.Remove(k);
         public static void SetAxis(string name, float value) => axes[name] = value;
         public static void Click(string text) => clickText = text;
         public static void ClickAt(Vector2 point) => clickPoint = point;
@@ -144,11 +143,11 @@ namespace UnityEngine
             if (pendingScene != null)
             {
                 string name = pendingScene; pendingScene = null;
-                foreach (var g in Live().Where(g => !g.keep && g.transform.parent == null)) Kill(g);
+                foreach (var g in Live().Where(g => g.transform.parent == null)) Kill(g);
                 SceneName = name;
                 SceneManagement.SceneManager.Loaded(name);
             }
-            down.Clear(); up.Clear();
+            down.Clear();
             foreach (var k in pressed) held.Remove(k);
             pressed.Clear();
         }
@@ -232,7 +231,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>One element GUI drew: its kind (Label, Button, Box, Texture, Toggle), rect and text.</summary>
+    /// <summary>One element GUI drew: its kind (Label, Button, Texture), rect and text.</summary>
     public struct GUIElement
     {
         public string Kind, Text;

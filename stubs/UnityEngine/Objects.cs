@@ -11,7 +11,6 @@ namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum Space { World, Self }
-    public enum HideFlags { None }
 
     public class Object
     {
@@ -21,7 +20,6 @@ namespace UnityEngine
         string objName = "";
 
         public virtual string name { get => objName; set => objName = value; }
-        public HideFlags hideFlags { get; set; }
         public int GetInstanceID() => id;
         public override string ToString() => name;
         public override int GetHashCode() => id;
@@ -30,17 +28,14 @@ namespace UnityEngine
         static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static bool operator ==(Object a, Object b) => Dead(a) && Dead(b) || ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !Dead(o);
 
         public static void Destroy(Object o) => Destroy(o, 0);
         public static void Destroy(Object o, float t) { if (!Dead(o)) Engine.ScheduleDestroy(o, t); }
         public static void DestroyImmediate(Object o) { if (!Dead(o)) Engine.Kill(o); }
-        public static void DontDestroyOnLoad(Object o) { if (o is Component c) o = c.gameObject; ((GameObject)o).keep = true; }
 
         public static Object Instantiate(Object original) => Engine.Clone(original, null, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
             Engine.Clone(original, position, rotation, null);
-        public static Object Instantiate(Object original, Transform parent) => Engine.Clone(original, null, null, parent);
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             (T)Instantiate((Object)original, position, rotation);
@@ -64,32 +59,25 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelfValue = true, keep;
-        internal string sceneName;
+        internal bool activeSelfValue = true;
         public int layer;
         string tagValue = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
-            sceneName = Engine.SceneName;
             components.Add(new Transform { go = this });
             Engine.Register(this);
         }
-        public GameObject(string name, params Type[] types) : this(name) { foreach (var t in types) AddComponent(t); }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public string tag
         {
             get => tagValue;
             set => tagValue = value ?? throw new UnityException("Tag must not be null");
         }
-        public bool CompareTag(string t) => tagValue == t;
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => activeSelfValue && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool active { get => activeInHierarchy; set => SetActive(value); }
 
         public void SetActive(bool value)
         {
@@ -113,9 +101,7 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
         public Component[] GetComponents(Type type) => components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         public Component GetComponentInChildren(Type type) => (Component)GetComponentsInChildren(type).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
@@ -134,12 +120,6 @@ namespace UnityEngine
             list.CopyTo(arr);
             return arr;
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-                if (t.gameObject.GetComponent(typeof(T)) is Component c) return (T)(object)c;
-            return default;
-        }
 
         public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string method, object value) => SendMessage(method, value, SendMessageOptions.RequireReceiver);
@@ -149,23 +129,6 @@ namespace UnityEngine
             if (!activeInHierarchy) return;
             if (!Messages.Send(this, method, value, true) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError($"SendMessage {method} has no receiver!");
-        }
-        public void BroadcastMessage(string method) => BroadcastMessage(method, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string method, object value) => BroadcastMessage(method, value, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string method, SendMessageOptions options) => BroadcastMessage(method, null, options);
-        public void BroadcastMessage(string method, object value, SendMessageOptions options)
-        {
-            if (!activeInHierarchy) return;
-            bool any = false;
-            void Walk(Transform t)
-            {
-                if (!t.gameObject.activeInHierarchy) return;
-                any |= Messages.Send(t.gameObject, method, value, true);
-                foreach (var ch in t.children.ToArray()) Walk(ch);
-            }
-            Walk(transform);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError($"BroadcastMessage {method} has no receiver!");
         }
 
         public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
@@ -185,25 +148,13 @@ namespace UnityEngine
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
         public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.CompareTag(t);
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(string type) => go.GetComponent(type);
-        public Component[] GetComponents(Type type) => go.GetComponents(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => go.GetComponentsInChildren(type, includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
         public void SendMessage(string m) => go.SendMessage(m);
         public void SendMessage(string m, object v) => go.SendMessage(m, v);
         public void SendMessage(string m, SendMessageOptions o) => go.SendMessage(m, o);
         public void SendMessage(string m, object v, SendMessageOptions o) => go.SendMessage(m, v, o);
-        public void BroadcastMessage(string m) => go.BroadcastMessage(m);
-        public void BroadcastMessage(string m, object v) => go.BroadcastMessage(m, v);
-        public void BroadcastMessage(string m, SendMessageOptions o) => go.BroadcastMessage(m, o);
-        public void BroadcastMessage(string m, object v, SendMessageOptions o) => go.BroadcastMessage(m, v, o);
     }
 
     public class Behaviour : Component
@@ -220,12 +171,10 @@ namespace UnityEngine
                     Messages.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => enabledValue && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
     {
-        public static void print(object message) => Debug.Log(message);
     }
 
     /// <summary>Reflection calls of message methods, private ones included.</summary>
@@ -330,5 +279,4 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
     public abstract class PropertyAttribute : Attribute { }
-    public class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
 }

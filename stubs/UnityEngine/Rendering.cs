@@ -13,14 +13,11 @@ namespace UnityEngine
     {
         public Shader shader;
         public Color color = Color.white;
-        public Texture mainTexture;
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
         public bool SetPass(int pass) => true;
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public void SetColor(string name, Color c) { if (name == "_Color") color = c; }
         public void SetFloat(string name, float v) => floats[name] = v;
-        public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0;
     }
     public class Texture : Object
     {
@@ -41,9 +38,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material = new Material((Shader)null);
-        public Material sharedMaterial { get => material; set => material = value; }
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
         /// <summary>World box of the object's mesh (a unit cube without a MeshFilter) under its transform.</summary>
         public Bounds bounds
         {
@@ -57,7 +51,6 @@ namespace UnityEngine
         }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
     public class MeshFilter : Component
     {
         public Mesh sharedMesh = new Mesh();
@@ -67,7 +60,7 @@ namespace UnityEngine
     /// <summary>Immediate-mode drawing: the vertices of a frame are recorded in Engine.GLVertices.</summary>
     public static class GL
     {
-        public const int LINES = 1, TRIANGLES = 4, QUADS = 7;
+        public const int QUADS = 7;
         static UnityEngine.Color current = UnityEngine.Color.white;
         static int depth;
         public static void PushMatrix() => depth++;
@@ -77,13 +70,11 @@ namespace UnityEngine
         public static void End() { }
         public static void Color(UnityEngine.Color c) => current = c;
         public static void Vertex3(float x, float y, float z) => Engine.GLVertices.Add((current, new Vector3(x, y, z)));
-        public static void Vertex(Vector3 v) => Vertex3(v.x, v.y, v.z);
     }
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
-        public Color backgroundColor;
+        public float fieldOfView = 60;
         /// <summary>The enabled camera on the active object tagged MainCamera.</summary>
         public static Camera main =>
             GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
@@ -106,49 +97,36 @@ namespace UnityEngine
         }
     }
 
-    public enum LightType { Spot, Directional, Point }
     public class Light : Behaviour
     {
-        public float intensity = 1, range = 10;
-        public Color color = Color.white;
-        public LightType type = LightType.Point;
+        public float intensity = 1;
     }
 
     public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
     public static class RenderSettings
     {
         public static bool fog;
-        public static Color fogColor, ambientLight;
+        public static Color fogColor;
         public static FogMode fogMode = FogMode.ExponentialSquared;
-        public static float fogStartDistance, fogEndDistance = 300, fogDensity = 0.01f;
+        public static float fogStartDistance, fogEndDistance = 300;
         public static Material skybox;
     }
 
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
-        public int fontSize;
-        public float characterSize = 1;
-        public Font font;
     }
 
     /// <summary>Parameters are kept so the code can read back what it set.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public float speed = 1;
         public bool isInitialized => gameObject.activeInHierarchy;
-        public string playing;
         public void SetBool(string n, bool v) => parameters[n] = v;
         public void SetFloat(string n, float v) => parameters[n] = v;
         public void SetInteger(string n, int v) => parameters[n] = v;
-        public void SetTrigger(string n) => parameters[n] = true;
-        public void ResetTrigger(string n) => parameters[n] = false;
         public bool GetBool(string n) => parameters.TryGetValue(n, out var v) && v is bool b && b;
-        public float GetFloat(string n) => parameters.TryGetValue(n, out var v) && v is float f ? f : 0;
         public int GetInteger(string n) => parameters.TryGetValue(n, out var v) && v is int i ? i : 0;
-        public void Play(string state) => playing = state;
     }
     public struct AnimatorStateInfo { }
     public class StateMachineBehaviour : Object
@@ -159,35 +137,28 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1;
-        public bool loop, mute, playOnAwake = true;
+        public float volume = 1;
+        public bool loop;
         public bool isPlaying { get; private set; }
-        public AudioClip lastPlayed;
-        public void Play() { isPlaying = clip != null; lastPlayed = clip; }
-        public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip c) => lastPlayed = c;
-        public void PlayOneShot(AudioClip c, float volumeScale) => lastPlayed = c;
+        public void Play() => isPlaying = clip != null;
     }
     public class AudioListener : Behaviour
     {
         public static float volume = 1;
-        public static bool pause;
     }
 
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public int emitted;
         public float startSize = 1;
         public void Play() => isPlaying = true;
         public void Pause() => isPlaying = false;
         public void Stop() => isPlaying = false;
-        public void Emit(int count) => emitted += count;
     }
 }
 
 namespace UnityEngine.UI
 {
     /// <summary>The namespace is imported; nothing in it is used.</summary>
-    public class Text : Component { public string text = ""; }
+    public class Text : Component { }
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
             Engine.Print?.Invoke(line);
         }
         public static void Log(object m) => Write("", m);
-        public static void LogWarning(object m) => Write("Warning: ", m);
         public static void LogError(object m) => Write("Error: ", m);
     }
 
@@ -73,21 +72,15 @@ namespace UnityEngine
         public static string GetString(string key, string def = "") => store.TryGetValue(key, out var v) && v is string s ? s : def;
         public static bool HasKey(string key) => store.ContainsKey(key);
         public static void DeleteKey(string key) { store.Remove(key); Save(); }
-        public static void DeleteAll() { store.Clear(); Save(); }
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WebGLPlayer }
-    public enum SystemLanguage { Belarusian, English, Russian, Ukrainian, Unknown }
+    public enum SystemLanguage { Belarusian, English, Russian, Ukrainian }
 
     public static class Application
     {
-        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static string absoluteURL { get; set; } = "";
         public static string version => "1.0";
-        public static bool isEditor => false;
-        public static int targetFrameRate;
-        public static string loadedLevelName => Engine.SceneName;
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
         public static void OpenURL(string url)
         {
@@ -104,35 +97,25 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1920, height = 1080;
-        public static float dpi => 96;
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
-    public static class Cursor
-    {
-        public static CursorLockMode lockState;
-        public static bool visible = true;
-    }
+    public enum CursorLockMode { }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position, deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public enum KeyCode
     {
-        None, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127, Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
-        KeypadEnter = 271, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
-        Mouse0 = 323, Mouse1, Mouse2
+        Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+        RightShift = 303, LeftShift, RightControl, LeftControl,
+        Mouse0 = 323
     }
 
     public static class Input
@@ -150,13 +133,6 @@ namespace UnityEngine
         public static bool GetKey(string name) => GetKey(Key(name));
         public static bool GetKeyDown(KeyCode k) => Engine.down.Contains(k);
         public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
-        public static bool GetKeyUp(KeyCode k) => Engine.up.Contains(k);
-        public static bool anyKey => Engine.held.Count > 0;
-        public static bool anyKeyDown => Engine.down.Count > 0;
-        public static bool GetMouseButton(int b) => GetKey(KeyCode.Mouse0 + b);
-        public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
-        public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);
-        public static Vector3 mousePosition => Engine.MousePosition;
 
         static float Pair(KeyCode neg, KeyCode neg2, KeyCode pos, KeyCode pos2) =>
             (GetKey(pos) || GetKey(pos2) ? 1 : 0) - (GetKey(neg) || GetKey(neg2) ? 1 : 0);
@@ -168,7 +144,6 @@ namespace UnityEngine
             if (name == "Vertical") return Pair(KeyCode.DownArrow, KeyCode.S, KeyCode.UpArrow, KeyCode.W);
             return 0;
         }
-        public static float GetAxisRaw(string name) => GetAxis(name);
         public static int touchCount => Engine.Touches.Count;
         public static Touch[] touches => Engine.Touches.ToArray();
         public static Touch GetTouch(int i) => Engine.Touches[i];
@@ -180,9 +155,8 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool IsValid() => true;
     }
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {
