@@ -111,17 +111,15 @@ namespace UnityEngine
 
         internal static void LoadScene(string name) => pendingScene = name;
 
-        static IEnumerable<MonoBehaviour> Running() =>
-            Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList())
-                .OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
-
+        /// <summary>Sends the message (none: only Start) to every running script; with startFirst,
+        /// a script not started yet gets Start before it.</summary>
         static void Each(string message, bool startFirst = false)
         {
-            foreach (var b in Running())
+            foreach (var b in Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled).ToList())
             {
                 if (b.destroyed || !b.enabled || !b.gameObject.activeInHierarchy) continue;
                 if (startFirst && !b.started) { b.started = true; Messages.Call(b, "Start"); }
-                if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Messages.Call(b, message);
+                if (message != null && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Messages.Call(b, message);
             }
         }
 
@@ -131,8 +129,7 @@ namespace UnityEngine
             Time.Advance(Step);
             Drawn.Clear(); GLVertices.Clear(); ClickHit = false;
             // As in Unity, the Start of every script enabled at the frame's start runs before any Update.
-            foreach (var b in Running())
-                if (!b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Messages.Call(b, "Start"); }
+            Each(null, true);
             Each("Update", true);
             Each("LateUpdate");
             Visibility();
@@ -156,8 +153,8 @@ namespace UnityEngine
         static readonly HashSet<Renderer> seen = new HashSet<Renderer>();
         static void Visibility()
         {
-            var cams = Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>()).Where(c => c.enabled).ToList();
-            foreach (var r in Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Renderer>().ToList()))
+            var cams = Object.FindObjectsOfType<Camera>().Where(c => c.enabled).ToList();
+            foreach (var r in Object.FindObjectsOfType<Renderer>())
             {
                 bool inView = r.enabled && cams.Any(c => { var p = c.WorldToScreenPoint(r.bounds.center);
                     return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; });
@@ -219,8 +216,7 @@ namespace UnityEngine
                 for (int i = 0; i < b.Length; i++) b.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
                 return b;
             }
-            if (v != null && depth < 5 && v.GetType().IsClass && v.GetType().IsDefined(typeof(SerializableAttribute), false)
-                && !(v is string) && v.GetType().GetConstructor(Type.EmptyTypes) != null)
+            if (v != null && depth < 5 && Serializer.Creatable(v.GetType()))
             {
                 var n2 = Activator.CreateInstance(v.GetType());
                 for (var t = v.GetType(); t != null && t != typeof(object); t = t.BaseType)

@@ -238,8 +238,10 @@ namespace UnityEngine
         static bool Serialized(FieldInfo f) =>
             !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 
-        static bool IsSerializableClass(Type t) =>
-            t.IsClass && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && !t.IsArray;
+        /// <summary>A [Serializable] plain class the serializer can make a new instance of.</summary>
+        internal static bool Creatable(Type t) =>
+            t.IsClass && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false)
+            && !t.IsArray && t.GetConstructor(Type.EmptyTypes) != null;
 
         public static void Fill(object o, int depth = 0)
         {
@@ -250,7 +252,7 @@ namespace UnityEngine
                     var ft = f.FieldType;
                     var v = f.GetValue(o);
                     if (ft == typeof(string) && v == null) f.SetValue(o, "");
-                    else if (IsSerializableClass(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+                    else if (Creatable(ft))
                     {
                         if (v == null) f.SetValue(o, v = Activator.CreateInstance(ft));
                         Fill(v, depth + 1);
@@ -263,7 +265,7 @@ namespace UnityEngine
                         for (int i = 0; i < arr.Length; i++)
                         {
                             if (et == typeof(string) && arr.GetValue(i) == null) arr.SetValue("", i);
-                            else if (IsSerializableClass(et) && et.GetConstructor(Type.EmptyTypes) != null)
+                            else if (Creatable(et))
                             {
                                 if (arr.GetValue(i) == null) arr.SetValue(Activator.CreateInstance(et), i);
                                 Fill(arr.GetValue(i), depth + 1);
