@@ -18,7 +18,7 @@ namespace Game.Tests
         public CombatTests()
         {
             Scene.Fresh();
-            GameStat.Turn = 0; GameStat.MaxMonsters = 0; GameStat.CurrScore[0] = 0;
+            GameStat.MaxMonsters = 0;
         }
 
         /// <summary>A prefab: an object under an inactive holder, so it never wakes but its copies do.</summary>

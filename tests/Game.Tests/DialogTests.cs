@@ -24,8 +24,6 @@ namespace Game.Tests
         {
             Scene.Fresh();
             part1::UMStats.SetDialog(false); Reply1.CamLocked = false;
-            GameStat.TimerCon = 0; GameStat.ActionCon = 0; GameStat.ShowItem = false; GameStat.PlayerRole = 0;
-            System.Array.Fill(GameStat.DialogTexts, "");
         }
 
         /// <summary>A 001 dialog node with two answers; "nan" hides one.</summary>

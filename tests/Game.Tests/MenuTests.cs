@@ -29,11 +29,7 @@ namespace Game.Tests
     /// <summary>Jobs B1-B14: menus, GUI, settings, sound, ads, site lock and purchases.</summary>
     public class MenuTests
     {
-        public MenuTests()
-        {
-            Scene.Fresh("Men");
-            GameStat.PlayerRole = 0; GameStat.Showing = false; GameStat.ExpToNextLevel = 100;
-        }
+        public MenuTests() => Scene.Fresh("Men");
 
         static Camera MainCamera(Vector3 position = default) => Scene.Add<Camera>("Main Camera", null, position, "MainCamera");
 

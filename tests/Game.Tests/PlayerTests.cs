@@ -12,7 +12,6 @@ namespace Game.Tests
         public PlayerTests()
         {
             Scene.Fresh();
-            GameStat.JoyInputX = GameStat.JoyInputY = GameStat.JoyInputRX = GameStat.JoyInputRY = 0;
             part1::CharacterInteractor.ItemType = 0;
         }
 
