@@ -47,9 +47,9 @@ namespace Host
             return script;
         }
 
-        static AllGUI.Buttons Button(AllGUI.ModeButton mode, float y, string english, string russian)
+        static AllGUI.Buttons Button(AllGUI.ModeButton mode, float y, string english, string russian, int menState = 0)
         {
-            var b = new AllGUI.Buttons { Mode = mode, ShowOnMenState = 0, Position = new Vector2(0.35f, y), Size = new Vector2(0.3f, 0.1f) };
+            var b = new AllGUI.Buttons { Mode = mode, ShowOnMenState = menState, Position = new Vector2(0.35f, y), Size = new Vector2(0.3f, 0.1f) };
             b.ButtonText[0] = english; b.ButtonText[1] = russian;
             return b;
         }
@@ -61,13 +61,19 @@ namespace Host
             Add<part3::Purchaser>(store);
             var scanner = Make("Scanner");
             var script = Scripts();
-            Add<part1::MainMen>(script);
-            Add<AllGUI>(script, g =>
+            Add<part1::MainMen>(script, m => m.ShowTopScore = true);
+            // Menu state 0 (set by 003 EventHandler on entering "Men") holds New Game / Continue,
+            // Quit and the way to MainMen's options (state 2); MainMen's Back leads to its own menu
+            // (state 1), which gets the same New Game / Continue.
+            AllGUI.Buttons Play(int menState)
             {
-                var play = Button(AllGUI.ModeButton.NewGameOrContinue, 0.4f, "Continue", "Продолжить");
+                var play = Button(AllGUI.ModeButton.NewGameOrContinue, 0.4f, "Continue", "Продолжить", menState);
                 play.ButtonTextAlt[0] = "New Game"; play.ButtonTextAlt[1] = "Новая игра";
-                g.AllButtons = new[] { play, Button(AllGUI.ModeButton.QuitApp, 0.55f, "Quit", "Выход") };
-            });
+                return play;
+            }
+            var options = Button(AllGUI.ModeButton.ChangeMenState, 0.7f, "Options", "Настройки");
+            options.SetMenState = 2;
+            Add<AllGUI>(script, g => g.AllButtons = new[] { Play(0), Button(AllGUI.ModeButton.QuitApp, 0.55f, "Quit", "Выход"), options, Play(1) });
             Add<part1::EventHandler>(script, e => e.ButtionsCl[3] = store);
             Add<part3::EventHandler>(script, e => e.ObjectsDep[2] = scanner);
             store.SetActive(true);
@@ -85,6 +91,14 @@ namespace Host
             Add<Camera>(camera);
             camera.SetActive(true);
             player.SetActive(true);
+
+            // The ground under the player's feet (the controller's bottom is at y -1), so a jump
+            // comes down.
+            var floor = Make("Floor");
+            floor.transform.position = new Vector3(0, -1.5f, 0);
+            floor.transform.localScale = new Vector3(200, 1, 200);
+            Add<BoxCollider>(floor);
+            floor.SetActive(true);
 
             // A sign a few steps ahead, with a tag CharacterInteractor knows: walking up to it
             // brings up the interact button.

@@ -132,7 +132,10 @@ namespace UnityEngine
         {
             t = Mathf.Clamp01(t);
             if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-            var q = new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
+            return Normalized(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
+        }
+        internal static Quaternion Normalized(Quaternion q)
+        {
             float m = Mathf.Sqrt(Dot(q, q));
             return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
@@ -240,10 +243,11 @@ namespace UnityEngine
         public Vector3 GetPoint(float d) => origin + direction * d;
     }
 
-    /// <summary>Seeded random numbers: int Range excludes the top, float Range includes it.</summary>
+    /// <summary>Random numbers, seeded anew at each launch and by InitState: int Range excludes the
+    /// top, float Range includes it.</summary>
     public static class Random
     {
-        static System.Random rng = new System.Random(0);
+        static System.Random rng = new System.Random();
         static int lastSeed;
         public static void InitState(int seed) { lastSeed = seed; rng = new System.Random(seed); }
         public static int seed { get => lastSeed; set => InitState(value); }

@@ -109,7 +109,7 @@ namespace UnityEngine
         public static Color fogColor;
         public static FogMode fogMode = FogMode.ExponentialSquared;
         public static float fogStartDistance, fogEndDistance = 300;
-        public static Material skybox;
+        public static Material skybox = new Material(null);
     }
 
     public class TextMesh : Component

@@ -79,7 +79,7 @@ namespace UnityEngine
     public static class Application
     {
         public static SystemLanguage systemLanguage = SystemLanguage.English;
-        public static string absoluteURL { get; set; } = "";
+        public static string absoluteURL { get; set; } = "http://localhost/";
         public static string version => "1.0";
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
         public static void OpenURL(string url)

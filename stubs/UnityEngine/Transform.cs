@@ -36,7 +36,11 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get => parentValue == null ? localRotation : parentValue.rotation * localRotation;
-            set => localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
+            set
+            {
+                value = Quaternion.Normalized(value);
+                localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
+            }
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }

@@ -276,7 +276,7 @@ namespace Game.Tests
         [Fact]
         public void G4_RegionControl_sets_the_region_fog_and_calls_once_per_entry()
         {
-            RenderSettings.skybox = new Material((Shader)null); RenderSettings.fog = false;
+            RenderSettings.fog = false;
             GameStat.RegionName = "";
             var player = Scene.Object("Player", default, "Player");
             var lights = Scene.Object("Dungeon lights");
@@ -304,7 +304,6 @@ namespace Game.Tests
             player.transform.position = new Vector3(2, 1, 21);
             Engine.Frame();
             Assert.Equal(2, probe.Got.Count);
-            RenderSettings.skybox = null;
         }
 
         static GameObject Tile(string name, string side, params string[] accepts)

@@ -38,19 +38,18 @@ namespace Game.Tests
         {
             PlayerPrefs.SetInt("TopScore0", 40);
             PlayerPrefs.SetInt("SaveSlot", 1); PlayerPrefs.SetString("SavedSceneName", "Game");
-            Scene.Add<UMStats>("Stats"); Scene.Add<UMLang>("Lang");
-            Scene.Add<AllGUI>("GUI", g => g.AllButtons = new AllGUI.Buttons[0]);
-            Scene.Add<MainMen>("Menu", m => m.ShowTopScore = true);
+            Host.Scenes.Build("Men");
             Engine.Frames(2);
-            Assert.Equal(new[] { "Score:40", "Load Game", "Options", "Exit" }, Scene.Drawn());
+            Assert.Equal(new[] { "Score:40", "Options", "Quit", "Continue" }, Scene.Drawn());
 
-            Engine.Click("Options"); Engine.Frame();
+            Engine.Click("Options"); Engine.Frames(2);
             Engine.Click("English"); Engine.Frames(2);
             Assert.Equal(new[] { "Счет:40", "Язык", "Русский", "Назад" }, Scene.Drawn());
-            Engine.Press(KeyCode.Escape); Engine.Frame();     // back to the main menu
+            Engine.Press(KeyCode.Escape); Engine.Frame();     // back to MainMen's menu
             Engine.Press(KeyCode.Escape); Engine.Frame();     // the same Escape must not also quit
             Assert.False(Engine.QuitRequested);
             Engine.Frames(10);
+            Assert.Equal(new[] { "Счет:40", "Загрузить", "Опции", "Выход", "Продолжить" }, Scene.Drawn());
             Engine.Click("Выход"); Engine.Frame();
             Assert.True(Engine.QuitRequested);
 
@@ -87,7 +86,7 @@ namespace Game.Tests
             Scene.Hosted("Men");
             Object.FindObjectOfType<AllGUI>().AllButtons[0].PressingPrice = 3;
             Engine.Frames(2);
-            Assert.Equal(new[] { "Quit", "New Game" }, Scene.Drawn());
+            Assert.Equal(new[] { "Score:0", "Options", "Quit", "New Game" }, Scene.Drawn());
 
             Engine.Click("New Game");                         // no influence yet
             Engine.Frames(2);
@@ -355,7 +354,7 @@ namespace Game.Tests
                     Assert.Equal(locked, notice.activeSelf);
                 }
             }
-            finally { Application.absoluteURL = ""; GameStat.GameIsLocked = false; GameStat.Demo = false; }
+            finally { Application.absoluteURL = "http://localhost/"; GameStat.GameIsLocked = false; GameStat.Demo = false; }
         }
 
         [Fact]

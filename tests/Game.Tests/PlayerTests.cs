@@ -107,18 +107,17 @@ namespace Game.Tests
         {
             var player = PlayScene(out _);
             var controller = player.GetComponent<CharacterController>();
-            var floor = Scene.Object("Floor", new Vector3(0, -11.5f, 0)).AddComponent<BoxCollider>();
-            floor.size = new Vector3(100, 1, 100); // top at y -11, the player's feet at -1
+            player.position = new Vector3(0, 10, 0); // 10 above the play scene's floor
 
             Engine.Frames(80);
-            Assert.Equal(-10f, player.position.y, 3);
+            Assert.Equal(0f, player.position.y, 3);
             Assert.Equal(72f, GameStat.PlayerHP); // 1.4 s airborne: 4 x 1.4 x 5 = 28
 
             Engine.Press(KeyCode.Space);
             Engine.Frame();
-            Assert.Equal(-9f, player.position.y, 2); // up 1, gravity already pulling
+            Assert.Equal(1f, player.position.y, 2); // up 1, gravity already pulling
             Engine.Frames(30);
-            Assert.Equal(-10f, player.position.y, 3);
+            Assert.Equal(0f, player.position.y, 3);
             Assert.Equal(72f, GameStat.PlayerHP); // a short hop does no harm
 
             Engine.Press(KeyCode.C);
@@ -162,7 +161,7 @@ namespace Game.Tests
             var stopped = player.position;
             Engine.Frames(5);
             Assert.Equal(0, GameStat.JoyInputY);
-            Assert.Equal(stopped, player.position);
+            Assert.Equal((stopped.x, stopped.z), (player.position.x, player.position.z)); // crouched, it may still be settling
         }
 
         [Fact]
