@@ -6,6 +6,7 @@ public class AdvansedWaypoint : MonoBehaviour
   private GameObject Cube;
   private GameObject[] AdvWay;
   private GameObject ClosestAdvWay;
+  private int ClosestIndex;
   
   private int PointsCount;
   private float DistToAdv = 1000;
@@ -38,40 +39,41 @@ public class AdvansedWaypoint : MonoBehaviour
       AdvWay = GameObject.FindGameObjectsWithTag("AdvansedWaypoint");
       PointsCount = AdvWay.Length - 1;
 
-      // Each pass keeps the nearest visible point still in AdvWay; SetNewPoint clears the chosen
-      // one, so the next passes find the next nearest.
+      // Each pass keeps the nearest visible point still in AdvWay; the chosen one is then taken
+      // out, so the next passes find the next nearest.
       while(PointsCount > -1)
       {
         CheckClose();   
       }
 
       WaypointToMove_1 = ClosestAdvWay;
+      AdvWay[ClosestIndex] = null;
       // Resetting the best distance is required; otherwise the next pass could only accept points
       // closer than the one already taken.
       DistToAdv = 1000;
       PointsCount = AdvWay.Length-1;      
       
-      // Later passes stop before index 0, 1 and 2 in turn, so the lowest entries of AdvWay are
-      // left out of those passes.
-      while(PointsCount > 0)
+      while(PointsCount > -1)
       {
         CheckClose();
       }
       
       WaypointToMove_2 = ClosestAdvWay;      
+      AdvWay[ClosestIndex] = null;
       DistToAdv = 1000;
       PointsCount = AdvWay.Length-1;      
       
-      while(PointsCount > 1)
+      while(PointsCount > -1)
       {
         CheckClose();
       }
 
       WaypointToMove_3 = ClosestAdvWay;      
+      AdvWay[ClosestIndex] = null;
       DistToAdv = 1000;
       PointsCount = AdvWay.Length-1;      
       
-      while(PointsCount > 2)
+      while(PointsCount > -1)
       {
         CheckClose();
       }        
@@ -192,7 +194,7 @@ public class AdvansedWaypoint : MonoBehaviour
   public void SetNewPoint()
   {
     ClosestAdvWay = AdvWay[PointsCount];
-    AdvWay[PointsCount] = null;
+    ClosestIndex = PointsCount;
     DistToAdv = Vector3.Distance(ClosestAdvWay.transform.position, this.transform.position);        
   }
 }

@@ -36,10 +36,10 @@ public class ClickObject : MonoBehaviour
     public virtual void Click()
     {
         // Coins per click are the upgrade level plus one, so level 0 still gives 1.
-        GiveCoinsN = GameStat.SimpleIngameItems[UpgradeID] * 1 + 1;
+        GiveCoinsN = CoinsHandler.Item[UpgradeID] * 1 + 1;
         // Price drops by 100 per level of the item at index x: a base of 500 at level 2 costs 300,
         // and it turns into a gain once the level passes the base.
-        Minus = (int)(IdAndPriseOfAlt.y - GameStat.SimpleIngameItems[(int)IdAndPriseOfAlt.x] * 100);
+        Minus = (int)(IdAndPriseOfAlt.y - CoinsHandler.Item[(int)IdAndPriseOfAlt.x] * 100);
         if (Minus <= GameStat.CoinsTotal[0])
         {
             FlNu();

@@ -189,9 +189,9 @@ public class InventoryUP : MonoBehaviour
 				if (ArrowRightR.Contains(touchPosition) && PressDelay == 0)
 				{
 					PressDelay = 10;
-					// Page count is capped at 5 here, which also hides the right arrow in OnGUI;
-					// one-line pages 6 to 9 are never reached.
-					if (ItemListing < 5)
+					// The last page is 5 for two rows and 9 for one row; OnGUI hides the right
+					// arrow there.
+					if (ItemListing < (OneLineInvent ? 9 : 5))
 					{
 						ItemListing++;
 					}
@@ -266,7 +266,7 @@ public class InventoryUP : MonoBehaviour
 		{
 			GUI.DrawTexture(ArrowLeftR, ArrowLeft);
 		}
-		if (ItemListing != 5)
+		if (ItemListing != (OneLineInvent ? 9 : 5))
 		{
 			GUI.DrawTexture(ArrowRightR, ArrowRight);
 		}

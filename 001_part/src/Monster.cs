@@ -228,10 +228,8 @@ public class Monster : MonoBehaviour
         // RagControl get it then too.
         if(!IsDead && MonsterHP > 0)
         {   if(PlayerObj == null)
-            PlayerInit(1); else
+            PlayerInit(1);
             PlayerInit(2);
-			// PlayerInit(1) only finds the player, and positions are refreshed only in mode 2, so
-			// the first frame measures from stale positions.
 			Dist = Vector3.Distance(PlayerObjP, MonsterObjP);
 			
 			// Beyond 70 units the whole AI is skipped and the animator turned off to save work; it

@@ -33,7 +33,7 @@ public class UpgradeEffect : MonoBehaviour
     public virtual void Update()
     {
         // Income is AddPerSec times level times LevelModifer, truncated: 5 × (3 × 0.5) gives 7.
-        RealAdd = (int)(AddPerSec * (GameStat.SimpleIngameItems[UpgradeID] * LevelModifer));
+        RealAdd = (int)(AddPerSec * (CoinsHandler.Item[UpgradeID] * LevelModifer));
 
         // Pays out once per elapsed second of game time, so a long frame still pays only once.
         if (SecCounter > 0)
@@ -61,7 +61,7 @@ public class UpgradeEffect : MonoBehaviour
 
     public virtual void AddPoints()
     {
-        if (GameStat.SimpleIngameItems[UpgradeID] > 0)
+        if (CoinsHandler.Item[UpgradeID] > 0)
             GameStat.GiveCoin(RealAdd, ResID);
     }
 }

@@ -47,6 +47,7 @@ public class GameStat : MonoBehaviour{
 		FreeSkillPoints = 0;
 		CurrentExp = 0;
 		PlayerLevel = 1;
+		ExpToNextLevel = 100;
 
 		Day = 0;
 

@@ -69,7 +69,7 @@ public class GearBox : MonoBehaviour
 	 
 	 public static GameObject FindClosest(GameObject ThisObject, string TagName)
 	 {
-   // Mode 0 clears the returned flags, but only when this tag's cache is filled by this call.
+   // Mode 0 scans the tag afresh from ThisObject and clears the returned flags.
    ScanObject(TagName, 0, ThisObject);
 
    for (int b=0;b<ScanRes[ScanResInUse].AllTagged.Length;b++)
@@ -225,15 +225,15 @@ public class GearBox : MonoBehaviour
 
 	   // Slots fill in order, so a tag that is already cached is found before the first empty
 	   // slot.
-	   if (ScanRes[b].Tag==null||ScanRes[b].Tag==string.Empty)
+	   if (ScanRes[b].Tag==null||ScanRes[b].Tag==string.Empty||(Mode==0&&ScanRes[b].Tag==Tag))
 	   {
 	    ScanRes[b].Tag = Tag;
 	    ScanRes[b].AllTagged = GameObject.FindGameObjectsWithTag(Tag);
 
      for (int c=0;c<ScanRes[b].AllTagged.Length;c++)
      {
-      // Distances are measured from ThisObject only here; later calls for the same tag reuse them
-      // even if objects move.
+      // Distances are measured from ThisObject only here; FindNextClosest reuses them until the
+      // next FindClosest scans again.
       ScanRes[b].AllTaggedDist[c] = Vector3.Distance (ScanRes[b].AllTagged[c].transform.position, ThisObject.transform.position);
      }
 

@@ -78,8 +78,9 @@ public class NPCAndMonsterAI : MonoBehaviour {
 		if(MonsterBody==null)
 		{ThisO=gameObject;}
 		else{ThisO=MonsterBody;}
+		ThisT=ThisO.transform;
 
-		// ThisT, CharControl and CharAnim come only from MonsterBody, and Update uses ThisT.
+		// CharControl and CharAnim come only from MonsterBody.
 		if(MonsterBody!=null)
 		{
 			CharControl=MonsterBody.GetComponent<CharacterController>();
@@ -89,7 +90,6 @@ public class NPCAndMonsterAI : MonoBehaviour {
 				OwnSizeY=CharControl.bounds.extents.y;
 				OwnSizeX=CharControl.bounds.extents.x;
 			}
-			ThisT=ThisO.transform;
 		}
 		// The first attack waits a full cooldown.
 		AttackCD=AttackCooldown;

@@ -55,8 +55,11 @@ namespace Game.Tests
                 m.Behavior = Beh.Agressive; m.MonsterDamage = 20; m.ExpAndPoints = new Vector2(30, 5); m.Coins = 7;
                 m.CreateOnDeath = bones;
             });
+            var watcher = Ghoul(new Vector3(0, 0, -30), m => { m.Behavior = Beh.Agressive; m.UsingFieldOfView = true; m.Patrolling = part1::Patrol.StandStill; });
+            watcher.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
 
             Engine.Frames(200);
+            Assert.Equal(-30f, watcher.transform.position.z, 3); // beyond its alarm range and facing away
             Assert.InRange(m.transform.position.z, -4.5f, -3.5f);
             Assert.Equal(80f, GameStat.PlayerHP);
 
@@ -289,6 +292,7 @@ namespace Game.Tests
             Engine.Frames(202);
             Assert.Same(b.gameObject, a.WaypointToMove_1);
             Assert.Same(b.gameObject, c.WaypointToMove_1);
+            Assert.Equal(new[] { a.gameObject, c.gameObject }, new[] { b.WaypointToMove_1, b.WaypointToMove_2 });
             Engine.Frames(300);
             Assert.True(Vector3.Distance(patrol.transform.position, b.transform.position) <= 1.5f);
             var walked = heard.Points[0] - heard.Points[1];
@@ -308,8 +312,10 @@ namespace Game.Tests
             }).MonsterBody;
             var near = Creature(new Vector3(0, 0, 4), NPCAndMonsterAI.Beh.Passive);
             var far = Creature(new Vector3(0, 0, -6), NPCAndMonsterAI.Beh.FollowPlayer);
+            var bodyless = Scene.Add<NPCAndMonsterAI>("Bodyless", null, new Vector3(1.5f, 0, 0)); // MonsterBody left empty: it is its own body
 
             Engine.Frames(3);
+            Assert.Equal(-1f, bodyless.transform.forward.x, 3); // faces the player within its attack range
             Assert.True(near.activeSelf);
             Assert.False(far.activeSelf);
 

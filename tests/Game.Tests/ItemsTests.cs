@@ -86,6 +86,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void F2_InventoryUP_one_row_pages_reach_every_owned_item()
+        {
+            Scene.Add<InventoryUP>("Inventory", i => { i.InventoryType = part1::InTy.UseButton; i.OneLineInvent = true; i.ItemPic[25] = Pic("Last"); });
+            for (int id = 1; id <= 25; id++) GameStat.Item[id] = 1;
+            void Tap(Vector2 at) { Engine.Touches.Add(new Touch { position = at }); Engine.Frame(); Engine.Touches.Clear(); Engine.Frames(10); }
+            Tap(new Vector2(115, 1080 - 474));                // the button
+            for (int page = 0; page < 6; page++) Tap(new Vector2(1700, 1080 - 100)); // the right arrow
+            Assert.Contains("[Last]", Scene.Drawn("Texture"));  // the 25th owned item, on page 6 of 4 cells
+        }
+
+        [Fact]
         public void F3_Inventory_GiveItem_adds_and_names_the_item_from_its_table()
         {
             Scene.Add<Inventory>("Inventory", i => i.AllItems[5].NameTextLine = 1);
@@ -124,7 +135,9 @@ namespace Game.Tests
         [Fact]
         public void F5_ClickObject_trades_coins_by_upgrade_level_and_UpgradeEffect_pays_each_second()
         {
-            GameStat.SimpleIngameItems[2] = 3;
+            CoinsHandler.Item[2] = 0;
+            GameStat.CoinsTotal[0] = 3;
+            for (int i = 0; i < 3; i++) CoinsHandler.BuyItem(2, 1, 0); // upgrade 2 to level 3
             GameStat.CoinsTotal[0] = 100;
             var tree = Scene.Add<ClickObject>("Tree", c => { c.UpgradeID = 2; c.IdAndPriseOfAlt = new Vector2(2, 400); c.GiveResID = 1; });
             Scene.Add<UpgradeEffect>("Mine", u => { u.UpgradeID = 2; u.AddPerSec = 5; u.LevelModifer = 0.5f; });
@@ -139,7 +152,7 @@ namespace Game.Tests
 
             Engine.Frames(55);
             Assert.Equal(14, GameStat.CoinsTotal[0]);
-            GameStat.SimpleIngameItems[2] = 0;
+            CoinsHandler.Item[2] = 0;
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace Game.Tests
             GameStat.PlayerO = null; GameStat.PlayerT = null;
             GameStat.TimeStat = 0; GameStat.SaveModeS = 0; GameStat.Lang = 0;
             GameStat.ConvState = 0; GameStat.MenState = 0; GameStat.Turn = 0; GameStat.PlayerRole = 0;
-            GameStat.Showing = false; GameStat.ShowItem = false; GameStat.ExpToNextLevel = 100;
+            GameStat.Showing = false; GameStat.ShowItem = false;
             GameStat.TimerCon = 0; GameStat.ActionCon = 0; System.Array.Fill(GameStat.DialogTexts, "");
             GameStat.JoyInputX = GameStat.JoyInputY = GameStat.JoyInputRX = GameStat.JoyInputRY = 0;
             System.Array.Clear(GameStat.CoinsTotal); System.Array.Clear(GameStat.ConstantItems); System.Array.Clear(GameStat.UsableItems);

@@ -58,13 +58,14 @@ namespace Game.Tests
         public void A3_NewGame_sends_Reset_restores_starts_and_stores_a_seed()
         {
             var probe = Scene.Object("Quest").AddComponent<Probe>();
-            GameStat.mainQuest[0] = 5; GameStat.PlayerHP = 3; GameStat.LastEnteredDoor = 2;
+            GameStat.mainQuest[0] = 5; GameStat.PlayerHP = 3; GameStat.LastEnteredDoor = 2; GameStat.ExpToNextLevel = 156;
 
             GameStat.NewGame();
 
             Assert.Equal(new[] { "Reset" }, probe.Got);
             Assert.Equal(0, GameStat.mainQuest[0]);
             Assert.Equal(100f, GameStat.PlayerHP);
+            Assert.Equal(100, GameStat.ExpToNextLevel);
             Assert.Equal(-1, GameStat.LastEnteredDoor);
             Assert.InRange(GameStat.LevelSeed, 0, 99);
             Assert.Equal(GameStat.LevelSeed, PlayerPrefs.GetInt("LevelSeed"));
@@ -180,6 +181,7 @@ namespace Game.Tests
             Assert.Equal("Mid", GearBox.FindNextClosest(me, "Enemy").name);
             Assert.Same(far, GearBox.FindNextClosest(me, "Enemy"));
             Assert.Same(far, GearBox.FindClosest(me, "Enemy", "Far"));
+            Assert.Equal("Mid", GearBox.FindClosest(Scene.Object("Other", new Vector3(0, 0, 6)), "Enemy").name); // measured from its own caller
 
             near.AddComponent<BoxCollider>();
             far.AddComponent<BoxCollider>();
