@@ -117,6 +117,8 @@ public class ClickToObject : MonoBehaviour
                                     ReturnT = TapHit.point;
                                 if (Mode == 4)
                                     MPT.position = TapHit.point;
+                                if (Mode == 4)
+                                    GameStat.ClickDetected = true;
                                 if (Mode == 1 || Mode == 2 || Mode == 3)
                                     TapHit.collider.SendMessage("Click", SendMessageOptions.DontRequireReceiver);
                                 if (Mode == 4)

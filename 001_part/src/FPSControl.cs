@@ -60,8 +60,9 @@ public class FPSControl : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// These axis results are overwritten later in the same frame by the joystick and key chain
-		// once the player is found.
+		// Speeds start at 0 each frame; the axes set them here, and the joystick and keys below take
+		// over when used.
+		PlayerSpeedI = 0; StrafeSpeedI = 0;
 		if (Input.GetAxis("Vertical") == 1)
 		{
 			Forward();
@@ -139,10 +140,6 @@ public class FPSControl : MonoBehaviour
 								{
 									PlayerSpeedI = -PlayerInitSpeed;
 								}
-								else
-								{
-									PlayerSpeedI = 0;
-								}
 							}
 						}
 					}
@@ -183,10 +180,6 @@ public class FPSControl : MonoBehaviour
 								if (Input.GetKey("d"))
 								{
 									StrafeSpeedI = -(float)PlayerInitSpeed * 1.5f;
-								}
-								else
-								{
-									StrafeSpeedI = 0;
 								}
 							}
 						}

@@ -107,6 +107,7 @@ public class InGameMen : MonoBehaviour
 				}
 				if (GUI.Button(ExitR, UMLang.Exit, MenGUI))
 				{
+					GameStat.Pause();
 					SceneManager.LoadScene(UMStats.MMN);
 				}
 				return;

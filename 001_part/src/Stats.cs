@@ -187,6 +187,10 @@ boo=true;
     // to reduce buttons action frequency
     if (GameStat.TimerCon>0)
     GameStat.TimerCon--;
+
+    // The leave button a 001 dialog node offers through SetDialog ends with that dialog.
+    if (GameStat.ConvState==0)
+    PlayerCanLeave=false;
     
     
     
@@ -440,8 +444,7 @@ GameStat.DialogRespondObject.SendMessage("GetAction",3);
 	if (PlayerCanLeave==boo)
 	{
 	
-		// The leave button calls ReplyAndAnswers directly, so DialogRespondObject must have that
-		// component.
+		// Only a 001 ReplyAndAnswers node offers the leave button, which calls that node directly.
 		if (GUI.Button (ButtonRect[4], "5. "+UMLang.LeaveT, DialogGUI)) 
 			(GameStat.DialogRespondObject.GetComponent(typeof(ReplyAndAnswers))as ReplyAndAnswers).CheckPa(5);
 			

@@ -38,8 +38,7 @@ public class AdRandom : MonoBehaviour {
 				
 			} else {
 				//Empty Game State
-				if(GameStat.AdShown == 2)if(Behavior != AdMode.OnceOnLevel){ // If not empty - we need it to be visable once per level
-					// Only a value of 2 is cleared here; 1 stays until something else changes it.
+				if(GameStat.AdShown == 1)if(Behavior != AdMode.OnceOnLevel){ // If not empty - we need it to be visable once per level
 					GameStat.AdShown = 0; //If Empty - switch flag so we can onether Ad
 				}
 			}

@@ -51,8 +51,8 @@ public class ReplyAndAnswers : MonoBehaviour
             if (GameStat.DialogRespondObject != ThisObject)
                 GameStat.DialogRespondObject = ThisObject;
 
-            for (int i = 0; i < ReplysAll.Length; i++)
-                GameStat.DialogTexts[i + 1] = ReplysAll[i].ButtonText[GameStat.Lang];
+            for (int i = 0; i < 4; i++)
+                GameStat.DialogTexts[i + 1] = i < ReplysAll.Length ? ReplysAll[i].ButtonText[GameStat.Lang] : "";
         }
         else
         {

@@ -164,20 +164,24 @@ namespace Game.Tests
             TalkScene();
             var gate = Scene.Object("Gate", new Vector3(5, 0, 9));
             var none = Answer("");
-            var second = Dialog3("Hobo2", "Want to go out?", Answer("Walk me out", Act3.MoveTo, gate), none, none, none);
+            var second = Dialog3("Hobo2", "Want to go out?", Answer("Walk me out", Act3.MoveTo, gate), none);
             var first = Dialog3("Hobo", "Hey, warm one.", Answer("Talk", Act3.NextDialog, second.gameObject),
-                Answer("Help me", Act3.CallObect, Script, "NextHoboQuest"), none, none);
+                Answer("Help me", Act3.CallObect, Script, "NextHoboQuest"), none, Answer("Bye"));
             var hobo = Scene.Add<ClickEffect>("HoboBody", c => c.AllEffects = new[] { new Eff { Effect = Does.StartDialog, ObjectToCall = first.gameObject } });
+            var greet = Node("Greet", 701, "Hi.", "nan", "nan", r => r.PlayerCanLeave = true); // a 001 node that offers Leave
             Engine.Frame();
+            greet.SendMessage("Init"); Engine.Frame();
+            Engine.Click("5. Leave"); Engine.Frames(16);
 
             hobo.SendMessage("Click");
             Engine.Frame();
             Assert.Equal(first.ObjectID, GameStat.ConvState);
             Assert.Contains("Hey, warm one.", Scene.Drawn("Label"));
-            Assert.Equal(new[] { "1. Talk", "2. Help me", "1", "2" }, Scene.Drawn());
+            Assert.Equal(new[] { "1. Talk", "2. Help me", "4. Bye", "1", "2", "4" }, Scene.Drawn()); // no Leave here
             Engine.Press(KeyCode.Alpha1);
             Engine.Frames(2);
             Assert.Contains("Want to go out?", Scene.Drawn("Label"));
+            Assert.Equal(new[] { "1. Walk me out", "1" }, Scene.Drawn());
             Engine.Click("1. Walk me out");
             Engine.Frame();
             Assert.Equal(0, GameStat.ConvState);

@@ -130,6 +130,9 @@ namespace Game.Tests
             Engine.Press(KeyCode.Escape); Engine.Frame();
             Engine.Click("Save Game"); Engine.Frame();
             Assert.Equal(Host.Scenes.PlayScene, PlayerPrefs.GetString("SavedSceneName"));
+            Engine.Click("Exit"); Engine.Frame();             // the pause menu's Exit restarts time
+            Assert.Equal(("Men", 1f), (SceneManager.GetActiveScene().name, Time.timeScale));
+            SceneManager.LoadScene(Host.Scenes.PlayScene); Engine.Frames(2);
 
             GameStat.CurrScore[0] = 30; GameStat.PlayerHP = 0;
             Engine.Click("Exit"); Engine.Frame();
@@ -328,6 +331,9 @@ namespace Game.Tests
 
             GameStat.ConstantItems[0] = 0; Engine.Frames(3);
             Assert.Equal(1, Advertisement.shown);
+            GameStat.MenState = 0; Engine.Frame();
+            GameStat.MenState = 3; Engine.Frames(3);
+            Assert.Equal(2, Advertisement.shown);             // ShowAlways: again on each return
         }
 
         [Fact]

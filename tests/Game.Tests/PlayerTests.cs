@@ -70,6 +70,10 @@ namespace Game.Tests
             Engine.Frames(10);
             GameStat.JoyInputY = 0;
             Assert.Equal(0.9f, player.transform.position.z, 3);
+            Engine.Hold(KeyCode.UpArrow);
+            Engine.Frames(10);
+            Engine.Release(KeyCode.UpArrow);
+            Assert.Equal(1.5f, player.transform.position.z, 3); // the Vertical axis: 3 units/s
 
             GameStat.TimeStat = 2; // locked pause: keys do not move the player
             var before = player.transform.position;
@@ -220,6 +224,15 @@ namespace Game.Tests
             Engine.Frames(150);
             Assert.InRange(player.transform.position.z, 1.6f, 2f); // stops within 0.4 of it
             Assert.Equal(1f, player.transform.position.y, 3);
+
+            var npc = Solid<Target>("NPC", new Vector3(0, 1, 4));
+            npc.GetComponent<BoxCollider>().size = new Vector3(1, 3, 1); // tall enough for the player's ray
+            camera.transform.position = new Vector3(0, 4, 4);           // now above the NPC
+            Touch(At(960, 540, TouchPhase.Ended));
+            Engine.Frame();
+            Touch();
+            Engine.Frames(100);
+            Assert.Equal(new[] { "Click", "Click3P", "Click" }, npc.Got); // the last on arriving
         }
 
         [Fact]
