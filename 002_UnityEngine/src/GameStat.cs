@@ -575,7 +575,7 @@ public class GameStat : MonoBehaviour{
 	public static float CurSeconds = 43200;
 	public static float MessageTimer = 0.0f;
 
-	public static int TimeStat = 0;
+	public static int TimeStat = 1;
 	public static float SunPosition = 0.0f;
 
 

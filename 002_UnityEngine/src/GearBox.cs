@@ -11,8 +11,8 @@ public class GearBox : MonoBehaviour
 	{
 	 public string Tag = string.Empty;
 	 /// <summary>
-	 /// A scan replaces this with the FindGameObjectsWithTag result, but the distance and flag
-	 /// arrays stay at 100, so a tag may have at most 100 objects.
+	 /// A scan replaces this with the FindGameObjectsWithTag result and sizes the distance and
+	 /// flag arrays to it.
 	 /// </summary>
 	 public GameObject[] AllTagged = new GameObject[100];
 	 /// <summary>
@@ -94,6 +94,7 @@ public class GearBox : MonoBehaviour
  	  }
 	 }
 
+	 if (Object != null)
 	 ScanRes[ScanResInUse].AllTaggedCheck[LastCheck] = 1;
 
   return Object;
@@ -126,6 +127,7 @@ public class GearBox : MonoBehaviour
  	  }
 	 }
 
+	 if (Object != null)
 	 ScanRes[ScanResInUse].AllTaggedCheck[LastCheck] = 1;
 
   return Object;
@@ -156,6 +158,7 @@ public class GearBox : MonoBehaviour
  	  }
 	 }
 
+	 if (Object != null)
 	 ScanRes[ScanResInUse].AllTaggedCheck[LastCheck] = 1;
 
 		// Returns null when no object with the tag has that name.
@@ -197,6 +200,7 @@ public class GearBox : MonoBehaviour
  	  }
 	 }
 
+	 if (Object != null)
 	 ScanRes[ScanResInUse].AllTaggedCheck[LastCheck] = 1;
 
 		if (Object!=null)
@@ -229,11 +233,12 @@ public class GearBox : MonoBehaviour
 	   {
 	    ScanRes[b].Tag = Tag;
 	    ScanRes[b].AllTagged = GameObject.FindGameObjectsWithTag(Tag);
+	    ScanRes[b].AllTaggedDist = new float[ScanRes[b].AllTagged.Length];
+	    ScanRes[b].AllTaggedCheck = new int[ScanRes[b].AllTagged.Length];
 
      for (int c=0;c<ScanRes[b].AllTagged.Length;c++)
      {
-      // Distances are measured from ThisObject only here; FindNextClosest reuses them until the
-      // next FindClosest scans again.
+      // Distances are measured from ThisObject here and again on each later call for the tag.
       ScanRes[b].AllTaggedDist[c] = Vector3.Distance (ScanRes[b].AllTagged[c].transform.position, ThisObject.transform.position);
      }
 
@@ -251,6 +256,9 @@ public class GearBox : MonoBehaviour
 	   } else {
 	    if (ScanRes[b].Tag == Tag)
 	    {
+	     for (int c=0;c<ScanRes[b].AllTagged.Length;c++)
+	     if (ScanRes[b].AllTagged[c] != null)
+	      ScanRes[b].AllTaggedDist[c] = Vector3.Distance (ScanRes[b].AllTagged[c].transform.position, ThisObject.transform.position);
 	     ScanResInUse = b;
 	     b = ScanRes.Length;
 	    }

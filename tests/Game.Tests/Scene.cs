@@ -10,6 +10,7 @@ namespace Game.Tests
     public static class Scene
     {
         static bool hosted;
+        static readonly int StartTimeStat = GameStat.TimeStat;
         static Scene() => UnityEngine.SceneManagement.SceneManager.sceneLoaded += (s, m) => { if (hosted) Host.Scenes.Build(s.name); };
 
         /// <summary>Starts in the host's scene of that name; scenes loaded later are built by the host too.</summary>
@@ -31,7 +32,7 @@ namespace Game.Tests
             Engine.Print = null;
             GameStat.ResetGame();
             GameStat.PlayerO = null; GameStat.PlayerT = null;
-            GameStat.TimeStat = 0; GameStat.SaveModeS = 0; GameStat.Lang = 0;
+            GameStat.TimeStat = StartTimeStat; GameStat.SaveModeS = 0; GameStat.Lang = 0;
             GameStat.ConvState = 0; GameStat.MenState = 0; GameStat.Turn = 0; GameStat.PlayerRole = 0;
             GameStat.Showing = false; GameStat.ShowItem = false;
             GameStat.TimerCon = 0; GameStat.ActionCon = 0; System.Array.Fill(GameStat.DialogTexts, "");

@@ -135,8 +135,7 @@ namespace Game.Tests
         [Fact]
         public void A6_Pause_toggles_time_unless_locked()
         {
-            GameStat.TimeStat = 1;
-            GameStat.Pause();
+            GameStat.Pause(); // the game starts running: the first Pause freezes it
             Assert.Equal(0f, Time.timeScale);
             GameStat.Pause();
             Assert.Equal(1f, Time.timeScale);
@@ -178,10 +177,17 @@ namespace Game.Tests
             Scene.Object("Mid", new Vector3(0, 0, 5), "Enemy");
 
             Assert.Same(near, GearBox.FindClosest(me, "Enemy"));
+            Assert.Null(GearBox.FindClosest(me, "Enemy", "Nobody"));
+            Assert.Same(near, GearBox.FindNextClosest(me, "Enemy")); // a failed find flags nothing
             Assert.Equal("Mid", GearBox.FindNextClosest(me, "Enemy").name);
             Assert.Same(far, GearBox.FindNextClosest(me, "Enemy"));
             Assert.Same(far, GearBox.FindClosest(me, "Enemy", "Far"));
-            Assert.Equal("Mid", GearBox.FindClosest(Scene.Object("Other", new Vector3(0, 0, 6)), "Enemy").name); // measured from its own caller
+            var other = Scene.Object("Other", new Vector3(0, 0, 6));
+            Assert.Equal("Mid", GearBox.FindClosest(other, "Enemy").name); // measured from its own caller
+            near.transform.position = new Vector3(0, 0, 7);
+            Assert.Same(near, GearBox.FindNextClosest(other, "Enemy")); // and measured again once moved
+            for (int i = 0; i < 101; i++) Scene.Object("Crate", new Vector3(0, 0, 20 + i), "Crate");
+            Assert.Equal(20f, GearBox.FindClosest(me, "Crate").transform.position.z);
 
             near.AddComponent<BoxCollider>();
             far.AddComponent<BoxCollider>();
