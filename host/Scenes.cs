@@ -47,9 +47,9 @@ namespace Host
             return script;
         }
 
-        static AllGUI.Buttons Button(AllGUI.ModeButton mode, float y, string english, string russian, int menState = 0)
+        static AllGUI.Buttons Button(AllGUI.ModeButton mode, float y, string english, string russian)
         {
-            var b = new AllGUI.Buttons { Mode = mode, ShowOnMenState = menState, Position = new Vector2(0.35f, y), Size = new Vector2(0.3f, 0.1f) };
+            var b = new AllGUI.Buttons { Mode = mode, ShowOnMenState = 0, Position = new Vector2(0.35f, y), Size = new Vector2(0.3f, 0.1f) };
             b.ButtonText[0] = english; b.ButtonText[1] = russian;
             return b;
         }
@@ -64,16 +64,12 @@ namespace Host
             Add<part1::MainMen>(script, m => m.ShowTopScore = true);
             // Menu state 0 (set by 003 EventHandler on entering "Men") holds New Game / Continue,
             // Quit and the way to MainMen's options (state 2); MainMen's Back leads to its own menu
-            // (state 1), which gets the same New Game / Continue.
-            AllGUI.Buttons Play(int menState)
-            {
-                var play = Button(AllGUI.ModeButton.NewGameOrContinue, 0.4f, "Continue", "Продолжить", menState);
-                play.ButtonTextAlt[0] = "New Game"; play.ButtonTextAlt[1] = "Новая игра";
-                return play;
-            }
+            // (state 1) with its own New Game.
+            var play = Button(AllGUI.ModeButton.NewGameOrContinue, 0.4f, "Continue", "Продолжить");
+            play.ButtonTextAlt[0] = "New Game"; play.ButtonTextAlt[1] = "Новая игра";
             var options = Button(AllGUI.ModeButton.ChangeMenState, 0.7f, "Options", "Настройки");
             options.SetMenState = 2;
-            Add<AllGUI>(script, g => g.AllButtons = new[] { Play(0), Button(AllGUI.ModeButton.QuitApp, 0.55f, "Quit", "Выход"), options, Play(1) });
+            Add<AllGUI>(script, g => g.AllButtons = new[] { play, Button(AllGUI.ModeButton.QuitApp, 0.55f, "Quit", "Выход"), options });
             Add<part1::EventHandler>(script, e => e.ButtionsCl[3] = store);
             Add<part3::EventHandler>(script, e => e.ObjectsDep[2] = scanner);
             store.SetActive(true);

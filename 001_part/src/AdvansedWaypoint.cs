@@ -49,8 +49,9 @@ public class AdvansedWaypoint : MonoBehaviour
       WaypointToMove_1 = ClosestAdvWay;
       AdvWay[ClosestIndex] = null;
       // Resetting the best distance is required; otherwise the next pass could only accept points
-      // closer than the one already taken.
+      // closer than the one already taken. A pass that finds nothing leaves its slot empty.
       DistToAdv = 1000;
+      ClosestAdvWay = null;
       PointsCount = AdvWay.Length-1;      
       
       while(PointsCount > -1)
@@ -61,6 +62,7 @@ public class AdvansedWaypoint : MonoBehaviour
       WaypointToMove_2 = ClosestAdvWay;      
       AdvWay[ClosestIndex] = null;
       DistToAdv = 1000;
+      ClosestAdvWay = null;
       PointsCount = AdvWay.Length-1;      
       
       while(PointsCount > -1)
@@ -71,6 +73,7 @@ public class AdvansedWaypoint : MonoBehaviour
       WaypointToMove_3 = ClosestAdvWay;      
       AdvWay[ClosestIndex] = null;
       DistToAdv = 1000;
+      ClosestAdvWay = null;
       PointsCount = AdvWay.Length-1;      
       
       while(PointsCount > -1)
@@ -101,7 +104,7 @@ public class AdvansedWaypoint : MonoBehaviour
   public void WID(GameObject Monster)
   {
     // Range(1,5) with ints gives 1..4; an empty slot falls through to the next, and after slot 4
-    // it falls back to WaypointToMove_1.
+    // it falls back to the first slot that is set.
     WayRandom = Random.Range(1,5);
 
     if( (WaypointToMove_1 == null)&&
@@ -162,7 +165,9 @@ public class AdvansedWaypoint : MonoBehaviour
       }
       if(WayRandom == 100)
       {
-        Monster.SendMessage("FindNextWaypoint", WaypointToMove_1);
+        if(WaypointToMove_1 != null) Monster.SendMessage("FindNextWaypoint", WaypointToMove_1);
+        else if(WaypointToMove_2 != null) Monster.SendMessage("FindNextWaypoint", WaypointToMove_2);
+        else Monster.SendMessage("FindNextWaypoint", WaypointToMove_3);
       }
     }
   }

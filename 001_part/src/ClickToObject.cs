@@ -58,9 +58,6 @@ public class ClickToObject : MonoBehaviour
         if (Mode == Mod.ClickAndTag)
         {
             ReturnTag = CheckTag();
-            // Overwrites the tag just read, so ReturnTag is always "nan" after Update in this
-            // mode.
-            ReturnTag = "nan";
         }
         if (Mode == Mod.ClickAndMove)
         {

@@ -157,12 +157,13 @@ public class EventHandler : MonoBehaviour
                 }
             // The order matters here. The score is stored first, then the points computed by
             // CalcPoints are paid out. GiveInfPoints is zeroed afterwards so a later pass cannot
-            // pay them again. Item[39] is converted to coins of type 5.
+            // pay them again. Item[39] is converted to coins of type 5 and emptied the same way.
             if (GameStat.MenState == 53454626) {
                     CheckScoreEnd(); // save score
                     GameStat.GiveCoin(GiveInfPoints, 1);
                     GiveInfPoints = 0;
                     GameStat.GiveCoin(GameStat.Item[39],5);
+                    GameStat.Item[39] = 0;
                     GameStat.Item[27] = 0; // no dublicate items 
                     GameStat.LoadLevel("Men", 0);
                 }

@@ -36,15 +36,15 @@ public class FlyingNumbers : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		// Walks all ten slots each GUI pass and skips expired ones, so an empty slot costs nothing
-		// but the timer check.
+		// Walks all ten slots in the repaint pass, once a frame, and skips expired ones, so an
+		// empty slot costs nothing but the timer check.
 		for (Count = Timer.Length - 1; Count > -1; Count--)
 		{
-			if (!(Timer[Count] <= 0))
+			if (!(Timer[Count] <= 0) && Event.current.type == EventType.Repaint)
 			{
 				// Eases the label's screen-fraction y toward 0, so text drifts up from 0.45 toward
 				// the top edge while its two seconds run.
-				NumMovement[Count].y = Mathf.Lerp(NumMovement[Count].y, 0f, 1 * UnityEngine.Time.fixedDeltaTime);
+				NumMovement[Count].y = Mathf.Lerp(NumMovement[Count].y, 0f, 1 * UnityEngine.Time.deltaTime);
 				ShowTxtR[Count] = new Rect((float)UnityEngine.Screen.width * NumMovement[Count].x, (float)UnityEngine.Screen.height * NumMovement[Count].y, (float)UnityEngine.Screen.width * 0.2f, (float)UnityEngine.Screen.height * 0.1f);
 				GUI.Label(ShowTxtR[Count], ShowTxt[Count], Numbers);
 				Timer[Count] -= 1 * UnityEngine.Time.deltaTime;

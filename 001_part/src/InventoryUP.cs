@@ -189,9 +189,9 @@ public class InventoryUP : MonoBehaviour
 				if (ArrowRightR.Contains(touchPosition) && PressDelay == 0)
 				{
 					PressDelay = 10;
-					// The last page is 5 for two rows and 9 for one row; OnGUI hides the right
+					// The last page is 4 for two rows and 9 for one row; OnGUI hides the right
 					// arrow there.
-					if (ItemListing < (OneLineInvent ? 9 : 5))
+					if (ItemListing < (OneLineInvent ? 9 : 4))
 					{
 						ItemListing++;
 					}
@@ -266,7 +266,7 @@ public class InventoryUP : MonoBehaviour
 		{
 			GUI.DrawTexture(ArrowLeftR, ArrowLeft);
 		}
-		if (ItemListing != (OneLineInvent ? 9 : 5))
+		if (ItemListing != (OneLineInvent ? 9 : 4))
 		{
 			GUI.DrawTexture(ArrowRightR, ArrowRight);
 		}
@@ -289,9 +289,9 @@ public class InventoryUP : MonoBehaviour
 		{
 			if (ItemID_N > 0)
 			{
-				// A pending tap is matched to whichever owned item currently sits in that cell
-				// number, then cleared.
-				if (SlotPressedID == CellID + 1)
+				// A pending tap is matched to the owned item in that cell number on the shown page,
+				// then cleared.
+				if (SlotPressedID == CellID + 1 && (MaxSlots - SlotsUsed) / (OneLineInvent ? 4 : 8) == ItemListing)
 				{
 					inventoryUP.ProsseingItem(ItemID);
 					SlotPressedID = -1;

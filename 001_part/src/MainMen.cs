@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 public enum MenM {Normal,OnlyLevelChoice} 
 public class MainMen: MonoBehaviour {
 public MenM MenMode;
@@ -108,6 +109,11 @@ if(GameStat.MenState == 1){
 
     if(MenMode == MenM.Normal)
     {
+        // Without a custom handler the menu starts the new game itself, in the main scene.
+        if(UseCustomNewGame == false && GUI.Button (RectContainer[1], NG, AMG)){
+            GameStat.NewGame();
+            SceneManager.LoadScene(GameStat.MainSceneName);
+        }
 
         if(UMStats.USL == TrueVal && UseCustomSaveLoad == false)
         {

@@ -34,7 +34,7 @@ public class Monster : MonoBehaviour
 	public int Coins = 0;
 	
     //----------------------------------------------------------------------
-    static public AudioSource[] DS = new AudioSource[2];
+    public AudioSource[] DS = new AudioSource[2];
     private float AlarmTimer = 0.0f;
     
     //----------------------------------------------------------------------
@@ -45,7 +45,7 @@ public class Monster : MonoBehaviour
 	/// </summary>
 	private bool ScanPPong = true;
 	/// <summary>
-	/// Counts the 2-degree steps left in the current sweep; starts at half of FieldOfView so the
+	/// Counts the 1-degree steps left in the current sweep; starts at half of FieldOfView so the
 	/// first sweep runs from the centre to one edge.
 	/// </summary>
 	private int ScanAngle = 0;
@@ -229,6 +229,8 @@ public class Monster : MonoBehaviour
         if(!IsDead && MonsterHP > 0)
         {   if(PlayerObj == null)
             PlayerInit(1);
+            // With no player in the scene the monster waits; there is nothing to measure from.
+            if(PlayerObj == null) return;
             PlayerInit(2);
 			Dist = Vector3.Distance(PlayerObjP, MonsterObjP);
 			
@@ -328,8 +330,11 @@ public class Monster : MonoBehaviour
                         }
                     } else
                     if(AttackDone == True) 
-                    {   if(Dist <= AttackRange)
-                        AttackDone = false;
+                    {   AttackDone = false;
+                        if(Dist <= AttackRange)
+                        {   if(AttackType == Atc.Normal) PlayerObj.SendMessage("TakeDamage", MonsterDamage);
+                            if(AttackType == Atc.Psy) PlayerObj.SendMessage("SpecialAttack", MonsterDamage);
+                        }
                     }
                 }
                 
@@ -339,7 +344,7 @@ public class Monster : MonoBehaviour
                 if(Dist < AlarmRange && UsingFieldOfView == True && Alarm == false)
                 if(Dist > AlarmRange * 0.4f)
                 {   if(ScanPPong == True)
-                    {   ScanT.Rotate(Vector3.up, 2);
+                    {   ScanT.Rotate(Vector3.up, 1);
                         if(ScanAngle != 0) ScanAngle--;
 
                         if(ScanAngle == 0)
@@ -347,7 +352,7 @@ public class Monster : MonoBehaviour
                             ScanPPong = false;
                         }
                     } else
-                    {   ScanT.Rotate(Vector3.up,-2);
+                    {   ScanT.Rotate(Vector3.up,-1);
                         if(ScanAngle != 0) ScanAngle--;
                         
                         if(ScanAngle == 0)

@@ -58,7 +58,8 @@ public class NPCTalk : MonoBehaviour
 
 	/// <summary>
 	/// Only Device mode reacts. With an ItemId the conversation, score +10 and the coin award run
-	/// once, marked in ItemStat; afterwards it shows NothingNew.
+	/// once, marked in ItemStat; afterwards it shows NothingNew. Without one it starts the
+	/// conversation each time.
 	/// </summary>
 	public virtual void InitTalk()
 	{
@@ -80,7 +81,7 @@ public class NPCTalk : MonoBehaviour
 			}
 			else
 			{
-				Click();
+				StartConve();
 			}
 		}
 	}

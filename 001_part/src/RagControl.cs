@@ -14,6 +14,8 @@ public class RagControl : MonoBehaviour
 
     public void Start()
     {   Count = RagParts.Length-1;
+        RagPartsC = new Collider[RagParts.Length];
+        RagPartsR = new Rigidbody[RagParts.Length];
 
         while(Count != -1)
         {   if(RagParts[Count] != null)

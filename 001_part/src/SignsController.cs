@@ -47,6 +47,7 @@ public static void ShowSign(Vector3 Location) // will show for a short time
     
     Timer=10;
     // The sign appears 2 units above the given point.
+    if (SignObjectS!=null)
     SignObjectS.transform.position=new Vector3(Location.x, Location.y+2, Location.z);
 }
 

@@ -344,14 +344,15 @@ PlayerCanLeave=PlayerCanL;
 
 
 
-// These number keys are not held back by TimerCon, unlike the dialog keys.
+// These number keys are not held back by TimerCon, unlike the dialog keys; they are read in the
+// repaint pass alone, so a press acts once.
 if (GameStat.DialogTexts[1]!="")
 { 
 GUI.DrawTexture(ButtonRect[0], RamTexture);
 if (GUI.Button (ButtonRect[0], "1."+GameStat.DialogTexts[1], DialogGUI)) 
 GameStat.DialogRespondObject.SendMessage("GetAction",0);
 
-if (Input.GetKeyDown(KeyCode.Alpha1))
+if (Input.GetKeyDown(KeyCode.Alpha1) && Event.current.type == EventType.Repaint)
 GameStat.DialogRespondObject.SendMessage("GetAction",0);
 }
 
@@ -361,7 +362,7 @@ GUI.DrawTexture(ButtonRect[1], RamTexture);
 if (GUI.Button (ButtonRect[1],  "2."+GameStat.DialogTexts[2], DialogGUI)) 
 GameStat.DialogRespondObject.SendMessage("GetAction",1);
 
-if (Input.GetKeyDown(KeyCode.Alpha2))
+if (Input.GetKeyDown(KeyCode.Alpha2) && Event.current.type == EventType.Repaint)
 GameStat.DialogRespondObject.SendMessage("GetAction",1);
 }
 
@@ -371,7 +372,7 @@ GUI.DrawTexture(ButtonRect[2], RamTexture);
 if (GUI.Button (ButtonRect[2],  "3."+GameStat.DialogTexts[3], DialogGUI)) 
 GameStat.DialogRespondObject.SendMessage("GetAction",2);
 
-if (Input.GetKeyDown(KeyCode.Alpha3))
+if (Input.GetKeyDown(KeyCode.Alpha3) && Event.current.type == EventType.Repaint)
 GameStat.DialogRespondObject.SendMessage("GetAction",2);
 }
 
@@ -381,7 +382,7 @@ GUI.DrawTexture(ButtonRect[3], RamTexture);
 if (GUI.Button (ButtonRect[3],  "4."+GameStat.DialogTexts[4], DialogGUI)) 
 GameStat.DialogRespondObject.SendMessage("GetAction",3);
 
-if (Input.GetKeyDown(KeyCode.Alpha4))
+if (Input.GetKeyDown(KeyCode.Alpha4) && Event.current.type == EventType.Repaint)
 GameStat.DialogRespondObject.SendMessage("GetAction",3);
 }
 

@@ -48,6 +48,15 @@ namespace UnityEngine
         public static void DrawTexture(Rect r, Texture image) => Record("Texture", r, Text(image));
     }
 
+    public enum EventType { Repaint }
+
+    /// <summary>The GUI event being handled: the stand-in's one OnGUI pass a frame is the repaint.</summary>
+    public class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type => EventType.Repaint;
+    }
+
     public class GUILayoutOption { }
     public static class GUILayout
     {

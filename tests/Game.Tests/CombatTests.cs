@@ -71,6 +71,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void E1_Monster_waits_while_there_is_no_player_and_strikes_without_an_animator()
+        {
+            Scene.Add<Monster>("Rat", m => { m.gameObject.AddComponent<CharacterController>(); m.Behavior = Beh.Agressive; m.MonsterDamage = 20; },
+                new Vector3(0, 0, -8), "Monster");
+            Engine.Frames(5);
+            Host.Scenes.Build(Host.Scenes.PlayScene);
+            Engine.Frames(200);
+            Assert.Equal(80f, GameStat.PlayerHP);
+        }
+
+        [Fact]
         public void E1_Monster_patrols_out_and_back_from_the_nearest_waypoint_and_an_escaping_one_leaves_at_the_EscapePoint()
         {
             Scene.Object("Player", new Vector3(0, 0, -50), "Player");
@@ -203,6 +214,7 @@ namespace Game.Tests
             var m = Ghoul(Vector3.zero, m =>
             {
                 var rag = m.gameObject.AddComponent<part1::RagControl>();
+                rag.RagParts = new GameObject[16];            // more than the default 15
                 for (int i = 0; i < 2; i++)
                 {
                     var part = Scene.Object("Limb" + i);
@@ -297,6 +309,9 @@ namespace Game.Tests
             Assert.True(Vector3.Distance(patrol.transform.position, b.transform.position) <= 1.5f);
             var walked = heard.Points[0] - heard.Points[1];
             Assert.InRange(new Vector2(walked.x, walked.z).magnitude, 0, 2);
+
+            var onlySecond = Waypoint("D", new Vector3(-40, 0, 40), w => w.WaypointToMove_2 = c.gameObject);
+            for (int i = 0; i < 20; i++) onlySecond.WID(patrol.gameObject); // rolls of 3 and 4 wrap round to the set slot
         }
 
         [Fact]

@@ -357,9 +357,11 @@ namespace Game.Tests
             Assert.Equal(new[] { "Dead", "Complited", "+ 1" }, new[] { 1, 8, 7 }.Select(i => marks[i].ButtonName));
             Assert.Equal(0, GameStat.sideQuest[0]);
 
+            GameStat.Item[39] = 8;                            // collected clips
             Engine.Click("Continue");
             Engine.Frames(2);
             Assert.Equal(1, GameStat.CoinsTotal[1]);
+            Assert.Equal((8, 0), (GameStat.CoinsTotal[5], GameStat.Item[39])); // paid out once
             Assert.Equal("Men", SceneManager.GetActiveScene().name);
         }
 

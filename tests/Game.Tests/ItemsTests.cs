@@ -86,7 +86,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void F2_InventoryUP_one_row_pages_reach_every_owned_item()
+        public void F2_InventoryUP_pages_reach_every_owned_item_in_one_row_and_in_two()
         {
             Scene.Add<InventoryUP>("Inventory", i => { i.InventoryType = part1::InTy.UseButton; i.OneLineInvent = true; i.ItemPic[25] = Pic("Last"); });
             for (int id = 1; id <= 25; id++) GameStat.Item[id] = 1;
@@ -94,6 +94,13 @@ namespace Game.Tests
             Tap(new Vector2(115, 1080 - 474));                // the button
             for (int page = 0; page < 6; page++) Tap(new Vector2(1700, 1080 - 100)); // the right arrow
             Assert.Contains("[Last]", Scene.Drawn("Texture"));  // the 25th owned item, on page 6 of 4 cells
+
+            Scene.Fresh();
+            Scene.Add<InventoryUP>("Inventory", i => { i.InventoryType = part1::InTy.UseButton; i.ItemPic[40] = Pic("Last"); });
+            for (int id = 1; id <= 40; id++) GameStat.Item[id] = 1;
+            Tap(new Vector2(115, 1080 - 474));
+            for (int page = 0; page < 5; page++) Tap(new Vector2(1700, 1080 - 200));
+            Assert.Contains("[Last]", Scene.Drawn("Texture"));  // the 40th, on the last page of 8 cells: page 4
         }
 
         [Fact]

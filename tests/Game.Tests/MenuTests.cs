@@ -49,13 +49,26 @@ namespace Game.Tests
             Engine.Press(KeyCode.Escape); Engine.Frame();     // the same Escape must not also quit
             Assert.False(Engine.QuitRequested);
             Engine.Frames(10);
-            Assert.Equal(new[] { "Счет:40", "Загрузить", "Опции", "Выход", "Продолжить" }, Scene.Drawn());
+            Assert.Equal(new[] { "Счет:40", "Новая Игра", "Загрузить", "Опции", "Выход" }, Scene.Drawn());
             Engine.Click("Выход"); Engine.Frame();
             Assert.True(Engine.QuitRequested);
 
             Engine.Click("Загрузить"); Engine.Frame();
             Assert.Equal(100, GameStat.MenState);
             Assert.Equal("Game", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void B1_Main_menu_New_Game_starts_a_new_game_in_the_main_scene()
+        {
+            Scene.Hosted("Men");
+            GameStat.CurrScore[0] = 5;
+            Engine.Frames(2);
+            Engine.Click("Options"); Engine.Frames(2);
+            Engine.Click("Back"); Engine.Frames(2);            // MainMen's own menu
+            Engine.Click("New Game"); Engine.Frame();
+            Assert.Equal(0, GameStat.CurrScore[0]);
+            Assert.Equal(Host.Scenes.PlayScene, SceneManager.GetActiveScene().name);
         }
 
         [Fact]

@@ -199,7 +199,7 @@ namespace Game.Tests
         [Fact]
         public void D5_A_tap_on_the_floor_moves_the_waypoint_and_the_player_walks_there()
         {
-            var floor = Solid<Target>("Floor", new Vector3(0, -0.5f, 0));
+            var floor = Solid<Target>("Floor", new Vector3(0, -0.5f, 0), "Ground");
             floor.GetComponent<BoxCollider>().size = new Vector3(20, 1, 20);
             var waypoint = Scene.Object("Waypoint", new Vector3(0, 0, 0)).transform;
             var player = Scene.Object("Player", new Vector3(0, 1, 0), "Player");
@@ -221,6 +221,7 @@ namespace Game.Tests
             Touch();
             Assert.True(Vector3.Distance(new Vector3(0, 0, 2), waypoint.position) < 0.001f);
             Assert.Equal(new[] { "Click", "Click3P" }, floor.Got);
+            Assert.Equal("Ground", part1::ClickToObject.ReturnTag);
             Engine.Frames(150);
             Assert.InRange(player.transform.position.z, 1.6f, 2f); // stops within 0.4 of it
             Assert.Equal(1f, player.transform.position.y, 3);
