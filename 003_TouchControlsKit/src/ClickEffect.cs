@@ -110,6 +110,11 @@ public class ClickEffect : MonoBehaviour
 
         if (AllEffects[Count].Effect == ClickEff.IncreaseGameValueTo)
         {
+            if (AllEffects[Count].AffectedValue == ValEff.MainQuest)
+            {
+                if (AllEffects[Count].TargetValue > GameStat.mainQuest[AllEffects[Count].GameValue])
+                    GameStat.mainQuest[AllEffects[Count].GameValue] = AllEffects[Count].TargetValue;
+            }
             if (AllEffects[Count].AffectedValue == ValEff.SideQuest)
             {
                 // GameValue is the side-quest slot index. Progress only rises, so a slot at 3 with

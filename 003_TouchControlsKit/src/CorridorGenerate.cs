@@ -43,7 +43,7 @@ public class CorridorGenerate : MonoBehaviour {
 
 	private int ZHotel;
 	private int PlayerPosHotel;
-	private int PlayerStartPoint;
+	private int PlayerStartPoint = int.MinValue;
 	private int GenFromStart;
 	private int ChosenPart;
 	private int GenVal;
@@ -112,8 +112,8 @@ public class CorridorGenerate : MonoBehaviour {
 			PlayerPosHotel = Mathf.FloorToInt(GameStat.PlayerT.position.x/XRoomSize);
 		}
 
-		// 0 counts as not yet recorded.
-		if(PlayerStartPoint == 0){
+		// int.MinValue counts as not yet recorded.
+		if(PlayerStartPoint == int.MinValue){
 			PlayerStartPoint = PlayerPosHotel;	
 		}
 

@@ -621,7 +621,7 @@ public class EventHandler : MonoBehaviour
     /// <summary>
     /// Maps each quest flag to its beacon name slot in Beacons.
     /// </summary>
-    public void Beacon22() { InstallBeacon(22, 2); }
+    public void Beacon22() { InstallBeacon(22, 1); }
     public void Beacon24() { InstallBeacon(24, 3); }
     public void Beacon25() { InstallBeacon(25, 4); }
 

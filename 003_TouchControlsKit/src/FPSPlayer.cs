@@ -67,6 +67,9 @@ public class FPSPlayer : MonoBehaviour
         // a turn.
         if (GameStat.PlayerHP > 0 && GameStat.ConvState == 0 && Time.timeScale != 0 && GameStat.Turn == 0)
         {
+            // Cleared here, so the touch axes' Forward/Backward/Left/Right below are not undone by
+            // the key chains.
+            PlayerSpeedI = 0; StrafeSpeedI = 0;
             if (Input.touchCount > 0)
             {
                 PlayerLook = TouchControlsKit.TCKInput.GetAxis("Touchpad");
@@ -132,8 +135,7 @@ public class FPSPlayer : MonoBehaviour
             if (Input.GetKey("w")) { if (Input.GetKey(KeyCode.LeftShift)) { PlayerSpeedI = PlayerInitSpeed * 2; } else { PlayerSpeedI = PlayerInitSpeed; } } else
             if (YMove == 1 || YMove == 2) { PlayerSpeedI = -PlayerInitSpeed / 2; } else
             if (YMove == 3 || YMove == 4) { PlayerSpeedI = -PlayerInitSpeed; } else
-            if (Input.GetKey("s")) { PlayerSpeedI = -PlayerInitSpeed; } else
-            PlayerSpeedI = 0;
+            if (Input.GetKey("s")) { PlayerSpeedI = -PlayerInitSpeed; }
 
             // A positive StrafeSpeedI means left, because MovingVector negates it.
             if (XMove == 1 || XMove == 2) { StrafeSpeedI = PlayerInitSpeed * 1; } else 
@@ -141,8 +143,7 @@ public class FPSPlayer : MonoBehaviour
             if (XMove == -1 || XMove == -2) { StrafeSpeedI = -PlayerInitSpeed * 1; } else
             if (XMove == -3 || XMove == -4) { StrafeSpeedI = -PlayerInitSpeed * 1.5f; } else
             if (Input.GetKey("a")) { StrafeSpeedI = PlayerInitSpeed * 1.5f; } else
-            if (Input.GetKey("d")) { StrafeSpeedI = -PlayerInitSpeed * 1.5f; } else
-            StrafeSpeedI = 0;
+            if (Input.GetKey("d")) { StrafeSpeedI = -PlayerInitSpeed * 1.5f; }
 
             // Cleared each frame so an old joystick value cannot keep the player moving.
             XMove = 0;YMove = 0;

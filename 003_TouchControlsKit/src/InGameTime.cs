@@ -64,7 +64,8 @@ public class InGameTime : MonoBehaviour {
 			GameStat.SunPosition = (GameStat.CurSeconds/240)-90;
 		}
 		if(SkyMovementMode == ModeT.FastMovement){
-			SkyMoveTime += Time.deltaTime*10000;
+			// Wraps at a day, as the clock does.
+			SkyMoveTime = (SkyMoveTime + Time.deltaTime*10000) % 86400;
 			GameStat.SunPosition = (SkyMoveTime/240)-90;
 		}
 

@@ -15,6 +15,7 @@ public class Inventory : MonoBehaviour {
 		// Copies inspector entries into the static table used by GiveItem, so GiveItem relies on
 		// this Start having run.
 		Count = AllItems.Length-1;
+		AllItemsStatic = new AllObj[AllItems.Length];
 		while(Count>-1){
 			AllItemsStatic[Count] = AllItems[Count];
 			Count--;

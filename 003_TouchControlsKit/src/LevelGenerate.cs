@@ -253,6 +253,7 @@ if(TempObject.GetComponent<Renderer>()!=null) {
 {
 ObjectSize = TempObject.GetComponentInChildren<Renderer>().bounds.size.x;
 }
+ Destroy(TempObject);
 
  // Walks prefabs from the last to the first and skips null slots, so this order decides which
  // ObjetsStandart indices each prefab gets.
@@ -287,7 +288,7 @@ ObjectSize = TempObject.GetComponentInChildren<Renderer>().bounds.size.x;
 RandomPoint.XPr = (int)Math.Ceiling(x/10f);
 RandomPoint.ZPr = (int)Math.Ceiling(z/10f);
 
-Count[5] = 99;
+Count[5] = GenZones.Length - 1;
 while(Count[5] > -1) {
   if(GenZones[Count[5]]!=null && GenZones[Count[5]].State==1
     && GenZones[Count[5]].PositionX == RandomPoint.XPr
@@ -301,9 +302,16 @@ Count[5] = -2;
 }
 Count[5]--;
 if(Count[5] == -1) {
-  // New zones take slots from 1 upward, and slot 0 is never handed out here. The slot must already
-  // hold an instance.
+  // New zones take slots from 1 upward, and slot 0 is never handed out here. Past the last slot the
+  // table doubles, its new zones with empty object slots, as the Inspector fills them.
   ZonesUsing++;
+  if(ZonesUsing == GenZones.Length) {
+    Array.Resize(ref GenZones, GenZones.Length * 2);
+    for(int n = ZonesUsing; n < GenZones.Length; n++) {
+      GenZones[n] = new GenerationZones();
+      for(int o = 0; o < GenZones[n].GeneratedObjets.Length; o++) GenZones[n].GeneratedObjets[o] = new GeneratedObjecct();
+    }
+  }
   GenZones[ZonesUsing].State = 1;
   GenZones[ZonesUsing].PositionX = RandomPoint.XPr;
   GenZones[ZonesUsing].PositionZ = RandomPoint.ZPr;   
@@ -665,7 +673,7 @@ Count[6] = FilledLines.Length - 1;
 // A matching forced line overrides the random pick and is placed without neighbour checks.
 while(Count[6] > -1) {
  if(FilledLines[Count[6]]!=null) {
-  if(FilledLines[Count[6]].X!=0 && RandomPoint.X == FilledLines[Count[6]].X) {
+  if(RelevancePoints < 4 && FilledLines[Count[6]].X!=0 && RandomPoint.X == FilledLines[Count[6]].X) {
 ChosenObject = FilledLines[Count[6]].TypeX;
 
 // Four points make AddObject keep the object and skip the neighbour test below.
@@ -674,7 +682,7 @@ AddObject(TileObjectsGen[ChosenObject],
         RandomPoint.X, RandomPoint.Z, ChosenObject, FilledLines[Count[6]].Rotation);
 }
 
-if(FilledLines[Count[6]].Y!=0 && RandomPoint.Z == FilledLines[Count[6]].Y) {
+if(RelevancePoints < 4 && FilledLines[Count[6]].Y!=0 && RandomPoint.Z == FilledLines[Count[6]].Y) {
 ChosenObject = FilledLines[Count[6]].TypeY;
 
 RelevancePoints = 4;

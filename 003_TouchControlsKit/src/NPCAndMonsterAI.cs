@@ -176,7 +176,7 @@ public class NPCAndMonsterAI : MonoBehaviour {
 			CharControl.enabled=false;//Для обработки поведения
 						
 			//Если кубик засел
-			RealCenter=new Vector3(CharControl.bounds.center.x,CharControl.bounds.center.y+OwnSizeY,CharControl.bounds.center.z);
+			RealCenter=CharControl.bounds.center;
 			if(Physics.Raycast(RealCenter,Forward,out Hit,2f))
 			{AngleBetweenWaypoints=Quaternion.Angle(TargetQ,ThisT.rotation);
 				// Only the waypoint reset depends on the angle; OwnSpeed is zeroed on every hit

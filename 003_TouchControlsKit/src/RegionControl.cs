@@ -153,15 +153,12 @@ public class RegionControl : MonoBehaviour {
 		if(RegionType == Type.DarkDungeon){
 			ColorModifer = 0;
 		}
-		// SetSky resets FogColor each call for every type but DetectOnly, so the darkening is
-		// applied once to a fresh colour. Example: red with a modifier of 0.2 becomes (0.6, -0.4,
-		// -0.4).
-		FogColor.r = FogColor.r - ColorModifer*2;
-		FogColor.g = FogColor.g - ColorModifer*2;
-		FogColor.b = FogColor.b - ColorModifer*2;
-		
-		RenderSettings.fogColor = FogColor;
-		Sky.SetFloat("_Exposure", ExposureModifer);
+		// The darkening goes to the render settings, not to FogColor, so it is applied once each
+		// frame to the last sky tint. Example: red with a modifier of 0.2 becomes (0.6, -0.4, -0.4).
+		RenderSettings.fogColor = new Color(FogColor.r - ColorModifer*2, FogColor.g - ColorModifer*2, FogColor.b - ColorModifer*2, FogColor.a);
+		if(Sky != null){
+			Sky.SetFloat("_Exposure", ExposureModifer);
+		}
 	}
 	
 	public void SetToRed () {		RegionType = Type.RedSky;	}

@@ -85,7 +85,7 @@ public class ShowToCam : MonoBehaviour
 				Click();
 			}
 
-			if (Mode == ShowMode.RotateZ)
+			if (Mode == ShowMode.RotateZ && Watching == true)
 			{
 				// Needs a Collider. Turns 5 degrees per second about the vertical axis through its
 				// bounds center.
@@ -139,7 +139,7 @@ public class ShowToCam : MonoBehaviour
 				if (Placement == PlaMode.xz)
 				{
 					gameObject.transform.localPosition = new Vector3(GetComponent<MeshFilter>().mesh.bounds.size.x / 2 * gameObject.transform.localScale.x,
-					                                                 -GetComponent<MeshFilter>().mesh.bounds.size.z / 2 * gameObject.transform.localScale.y, Distance);
+					                                                 -GetComponent<MeshFilter>().mesh.bounds.size.z / 2 * gameObject.transform.localScale.z, Distance);
 				}
 
 				// Measured after reparenting and placement, because it is the reference for the

@@ -115,14 +115,14 @@ public class WeaponCotrol : MonoBehaviour {
 				{
 					GameStat.WeaponUsing=Count;
 					WeaponIsUsing=true;
-					Weapons[Count].Hands.SetActive(true);
+					if(Weapons[Count].Hands!=null){Weapons[Count].Hands.SetActive(true);}
 					Weapons[Count].SceneObject.SetActive(true);
-					if(!WeaponSelected){WeaponSelected=true;Reload(Count);}
+					if(!WeaponSelected){WeaponSelected=true;WeaponInList=Count;Reload(Count);}
 				}
 				else
 				{
 					Weapons[Count].SceneObject.SetActive(false);
-					Weapons[Count].Hands.SetActive(false);
+					if(Weapons[Count].Hands!=null){Weapons[Count].Hands.SetActive(false);}
 				}
 			}
 
@@ -170,7 +170,7 @@ public class WeaponCotrol : MonoBehaviour {
 			GameStat.Item[Weapons[WeaponInList].AmmoItems]--;
 			if(Weapons[GameStat.WeaponUsing].AttackSound!=null)
 			{SoundSrse.clip=Weapons[GameStat.WeaponUsing].AttackSound;SoundSrse.Play();}
-			ShotParticle.Play();
+			if(ShotParticle!=null){ShotParticle.Play();}
 			if(Weapons[GameStat.WeaponUsing].PistolAnim!=null)
 			{Weapons[GameStat.WeaponUsing].PistolAnim.SetInteger("State",1);}
 			ReloadTimeCount=Weapons[GameStat.WeaponUsing].ReloadTime;

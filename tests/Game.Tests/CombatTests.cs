@@ -328,6 +328,12 @@ namespace Game.Tests
             var near = Creature(new Vector3(0, 0, 4), NPCAndMonsterAI.Beh.Passive);
             var far = Creature(new Vector3(0, 0, -6), NPCAndMonsterAI.Beh.FollowPlayer);
             var bodyless = Scene.Add<NPCAndMonsterAI>("Bodyless", null, new Vector3(1.5f, 0, 0)); // MonsterBody left empty: it is its own body
+            var standing = Scene.Add<NPCAndMonsterAI>("Real", c =>
+            {
+                c.BodyType = NPCAndMonsterAI.Bod.RealBody;
+                c.MonsterBody = Scene.Object("Body", new Vector3(10, 0, 10)); // its controller's bottom on the floor
+                c.MonsterBody.AddComponent<CharacterController>();
+            }).MonsterBody;
 
             Engine.Frames(3);
             Assert.Equal(-1f, bodyless.transform.forward.x, 3); // faces the player within its attack range
@@ -342,6 +348,7 @@ namespace Game.Tests
             Engine.Frames(100);
             Assert.InRange(GameStat.PlayerHP, 1, 96);
             Assert.Equal(0, GameStat.PlayerHP % 4);
+            Assert.InRange(standing.transform.position.y, -0.05f, 0.05f); // stands, does not sink
         }
 
         [Fact]
@@ -361,7 +368,8 @@ namespace Game.Tests
                 }
                 Arm(0, 5, WeaponCotrol.AllWeapons.ModeWep.RangedWeapon, 25);
                 Arm(1, 7, WeaponCotrol.AllWeapons.ModeWep.CloseCombat, 40);
-                w.MuzzleFlash = Scene.Object("Flash"); w.MuzzleFlash.AddComponent<ParticleSystem>();
+                w.Weapons[1].AmmoItems = 0;                     // the knife takes no ammo
+                w.Weapons[2].SceneObject = Scene.Object("Torch"); w.Weapons[2].ItemID = 9; // no hands, no muzzle flash
                 w.PlayerInteractor = GameObject.FindWithTag("Player");
             });
             Scene.Add<part3::InputManager>("Input", i =>
@@ -388,6 +396,11 @@ namespace Game.Tests
             Assert.Equal(1, hands.GetInteger("State"));
             new part3::MeleeAtk().OnStateEnter(hands, default, 0); // the animator enters the stab state
             Assert.Equal(0, hands.GetInteger("State"));
+
+            Engine.Frames(30);
+            Engine.Press(KeyCode.Q);
+            Engine.Frames(2);
+            Assert.Equal(6, GameStat.ShootsInWeapon);         // back to the pistol: loaded from its own ammo
         }
 
         [Fact]

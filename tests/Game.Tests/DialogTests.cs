@@ -203,7 +203,8 @@ namespace Game.Tests
             var crate = Scene.Add<part3::Click3DHandler>("Crate", c => { c.Mode = part3::Click3DHandler.Md.GiveItem; c.AddVal = 6; c.QuantityMin = 2; c.QuantityMax = 3; });
             var altar = Scene.Add<ClickEffect>("Altar", c => c.AllEffects = new[] {
                 new Eff { Effect = Does.IncreaseGameValueTo, AffectedValue = ClickEffect.ValEff.SideQuest, GameValue = 9, TargetValue = 2 },
-                new Eff { Effect = Does.ShowMessage, ShowMessage = new[] { "The altar glows.", "" } } });
+                new Eff { Effect = Does.ShowMessage, ShowMessage = new[] { "The altar glows.", "" } },
+                new Eff { Effect = Does.IncreaseGameValueTo, GameValue = 7, TargetValue = 4 } }); // the main quest, the default
             var events = Scene.Add<EventW13>("Events", e => e.AllEvents = new[] {
                 new Ev { ValueInstance = 6, ValueItself = 3 },
                 new Ev { EventType = EventW13.EventT.CallObject, ObjectToCall = crate.gameObject, MessToCall = "Click" },
@@ -215,7 +216,7 @@ namespace Game.Tests
 
             GameStat.PlayerT.position = new Vector3(0, 0, 8);
             Engine.Frame();
-            Assert.Equal((3, 2, 1, 2), (GameStat.mainQuest[6], GameStat.Item[6], GameStat.sideQuest[8], GameStat.sideQuest[9]));
+            Assert.Equal((3, 2, 1, 2, 4), (GameStat.mainQuest[6], GameStat.Item[6], GameStat.sideQuest[8], GameStat.sideQuest[9], GameStat.mainQuest[7]));
             Assert.False(crate.gameObject.activeSelf);
             Assert.Equal("The altar glows.", GameStat.MessageLineText);
             GameStat.sideQuest[8] = 0;
@@ -389,6 +390,12 @@ namespace Game.Tests
             handler.SendMessage("StartDMissionAndMove");
             Assert.Equal(cell.transform.position, player.transform.position);
             Assert.Equal((0, 1), (GameStat.ConvState, GameStat.Item[21]));
+
+            var reading = Scene.Object("Reading").AddComponent<part3::Compass>();
+            handler.Beacons[1] = Scene.Object("Tower beacon"); handler.Beacons[2] = Scene.Object("Pocket beacon"); handler.Beacons[5] = reading.gameObject;
+            GameStat.sideQuest[22] = 1;                       // installed
+            handler.SendMessage("Beacon22");
+            Assert.Same(handler.Beacons[1], reading.PointToObject);
         }
     }
 }

@@ -291,6 +291,11 @@ namespace Game.Tests
             Engine.Frames(2);
             Assert.Equal(1f, Time.timeScale);
             Assert.True(GameStat.CurSeconds > at);
+
+            InGameTime.SkyMovementMode = InGameTime.ModeT.FastMovement;
+            Engine.Frames(500);                               // 10 s: past a fast day of 8.64 s
+            InGameTime.SkyMovementMode = InGameTime.ModeT.SameAsTime;
+            Assert.InRange(GameStat.SunPosition, -90f, 270f);
         }
 
         [Fact]
@@ -359,6 +364,12 @@ namespace Game.Tests
                 Assert.NotEqual("Water(Clone)", cells.GetValueOrDefault((c.Key.Item1 + 1, c.Key.Item2)));
                 Assert.NotEqual("Water(Clone)", cells.GetValueOrDefault((c.Key.Item1, c.Key.Item2 + 1)));
             }
+
+            for (int x = 0; x < 1500; x += 10) gen.FindZone(x, 0); // 150 zones of 10 tiles: past the first 100 slots
+            gen.FindZone(1395, 0);
+            int zone = gen.DetectedZone;
+            gen.FindZone(1400, 0);
+            Assert.Equal(zone, gen.DetectedZone);             // found again, not made anew
         }
 
         [Fact]
