@@ -5,7 +5,7 @@ public class Lang : MonoBehaviour
 	 /// Kept between calls, so an unknown line or language returns the previous text, or an empty
 	 /// string before any match.
 	 /// </summary>
-	 static string Input = string.Empty;
+	 static string Translated = string.Empty;
 	
   /// <summary>
   /// Sets 1 for Russian, Ukrainian and Belarusian systems; any other language leaves GameStat.Lang
@@ -30,11 +30,11 @@ public class Lang : MonoBehaviour
 	  {
 		  if (GameStat.Lang == 0)
 		  {
-			  Input = "Nothing interesting.";
+			  Translated = "Nothing interesting.";
 		  }
 		  if (GameStat.Lang == 1)
 		  {
-			  Input = "Ничего интересного.";
+			  Translated = "Ничего интересного.";
 		  }
 	  }
 
@@ -42,11 +42,11 @@ public class Lang : MonoBehaviour
     {
       if (GameStat.Lang == 0)
       {
-        Input = "*You press the call button, but there is no answer.*";
+        Translated = "*You press the call button, but there is no answer.*";
       }
       if (GameStat.Lang == 1)
       {
-        Input = "*Вы нажимаете на кнопку вызова, но вам не отвечают.*";
+        Translated = "*Вы нажимаете на кнопку вызова, но вам не отвечают.*";
       }
     }
 
@@ -54,11 +54,11 @@ public class Lang : MonoBehaviour
     {
       if (GameStat.Lang == 0)
       {
-        Input = "*Only interference is heard.*";
+        Translated = "*Only interference is heard.*";
       }
       if (GameStat.Lang == 1)
       {
-        Input = "*Слышны только помехи.*";
+        Translated = "*Слышны только помехи.*";
       }
     }
 
@@ -66,11 +66,11 @@ public class Lang : MonoBehaviour
   {
     if (GameStat.Lang == 0)
     {
-      Input = "Cartridges.";
+      Translated = "Cartridges.";
     }
     if (GameStat.Lang == 1)
     {
-      Input = "Патроны.";
+      Translated = "Патроны.";
     }
   }
 
@@ -78,11 +78,11 @@ public class Lang : MonoBehaviour
     {
       if (GameStat.Lang == 0)
       {
-        Input = "Boot.";
+        Translated = "Boot.";
       }
       if (GameStat.Lang == 1)
       {
-        Input = "Ботинок.";
+        Translated = "Ботинок.";
       }
     }
 
@@ -90,11 +90,11 @@ public class Lang : MonoBehaviour
     {
       if (GameStat.Lang == 0)
       {
-        Input = "Leaves.";
+        Translated = "Leaves.";
       }
       if (GameStat.Lang == 1)
       {
-        Input = "Листья.";
+        Translated = "Листья.";
       }
     }
 
@@ -102,11 +102,11 @@ public class Lang : MonoBehaviour
     {
       if (GameStat.Lang == 0)
       {
-        Input = "*It seems the signal is lost.*";
+        Translated = "*It seems the signal is lost.*";
       }
       if (GameStat.Lang == 1)
       {
-        Input = "*Кажется, связь пропала.*";
+        Translated = "*Кажется, связь пропала.*";
       }
     }
 
@@ -114,11 +114,11 @@ public class Lang : MonoBehaviour
     {
       if (GameStat.Lang == 0)
       {
-        Input = "Loading";
+        Translated = "Loading";
       }
       if (GameStat.Lang == 1)
       {
-        Input = "Загрузка";
+        Translated = "Загрузка";
       }
     }
 
@@ -126,11 +126,11 @@ public class Lang : MonoBehaviour
     {
       if (GameStat.Lang == 0)
       {
-        Input = "Not enough influence.";
+        Translated = "Not enough influence.";
       }
       if (GameStat.Lang == 1)
       {
-        Input = "Не хватает влияния.";
+        Translated = "Не хватает влияния.";
       }
     }
 
@@ -138,15 +138,15 @@ public class Lang : MonoBehaviour
     {
       if (GameStat.Lang == 0)
       {
-        Input = "- Are you in the closet? What are you looking for there?";
+        Translated = "- Are you in the closet? What are you looking for there?";
       }
       if (GameStat.Lang == 1)
       {
-        Input = "- Вы в шкафу? А что вы там ищете?";
+        Translated = "- Вы в шкафу? А что вы там ищете?";
       }
     }
 
-   return Input;
+   return Translated;
   }
 
 }
