@@ -84,7 +84,7 @@ public class AllGUI : MonoBehaviour {
 		VersionRect = new Rect(0, 0, Screen.width*0.1f, Screen.height*0.04f);
 		// Portrait sits at the right edge. At 1920x1080 it is (1596, 432), 324 wide by 648 high.
 		PortraitR = new Rect(Screen.width - Screen.height*0.3f, Screen.height*0.4f, 
-		                         (float)Screen.height*0.3f, Screen.height*0.6f);
+		                         Screen.height*0.3f, Screen.height*0.6f);
 		LoadingCD = 0;
 		GameStat.MessageTimer = 0;
 		GameStat.LoadStatisics();
