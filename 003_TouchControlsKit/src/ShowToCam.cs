@@ -117,7 +117,7 @@ public class ShowToCam : MonoBehaviour
 		if (Timer == 0)
 		{ //Delay
 			// Ten-frame delay between toggles.
-			Timer = 0xa;
+			Timer = 10;
 
 			if (Watching == false) //When show it on camera
 			{
