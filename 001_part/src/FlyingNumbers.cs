@@ -45,7 +45,7 @@ public class FlyingNumbers : MonoBehaviour
 				// Eases the label's screen-fraction y toward 0, so text drifts up from 0.45 toward
 				// the top edge while its two seconds run.
 				NumMovement[Count].y = Mathf.Lerp(NumMovement[Count].y, 0f, 1 * UnityEngine.Time.deltaTime);
-				ShowTxtR[Count] = new Rect((float)UnityEngine.Screen.width * NumMovement[Count].x, (float)UnityEngine.Screen.height * NumMovement[Count].y, (float)UnityEngine.Screen.width * 0.2f, (float)UnityEngine.Screen.height * 0.1f);
+				ShowTxtR[Count] = new Rect(UnityEngine.Screen.width * NumMovement[Count].x, UnityEngine.Screen.height * NumMovement[Count].y, UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.1f);
 				GUI.Label(ShowTxtR[Count], ShowTxt[Count], Numbers);
 				Timer[Count] -= 1 * UnityEngine.Time.deltaTime;
 			}

@@ -30,11 +30,11 @@ public class InGameMen : MonoBehaviour
 		MenGUI.fontSize = (int)(UnityEngine.Screen.height * 0.09f);
 		LargeMen = UMStats.LLO;
 		GameStat.Showing = false;
-		RamMenR = new Rect((float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.2f, (float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.6f);
-		PauseR = new Rect((float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.09f, (float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.1f);
-		ContR = new Rect((float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.21f, (float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.1f);
-		SaveGameR = new Rect((float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.32f, (float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.1f);
-		ExitR = new Rect((float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.66f, (float)UnityEngine.Screen.width * 0.33f, (float)UnityEngine.Screen.height * 0.1f);
+		RamMenR = new Rect(UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.2f, UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.6f);
+		PauseR = new Rect(UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.1f);
+		ContR = new Rect(UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.21f, UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.1f);
+		SaveGameR = new Rect(UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.32f, UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.1f);
+		ExitR = new Rect(UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.66f, UnityEngine.Screen.width * 0.33f, UnityEngine.Screen.height * 0.1f);
 	}
 
 	public virtual void Update()

@@ -129,34 +129,34 @@ public class InventoryUP : MonoBehaviour
 			}
 			// Rects are rebuilt every frame from the current screen size; square cells use width
 			// for both sides.
-			InventoryT = new Rect((float)UnityEngine.Screen.width * 0.01f, (float)UnityEngine.Screen.height * 0.35f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-			PlaceForItem_1 = new Rect((float)UnityEngine.Screen.width * 0.4f, (float)UnityEngine.Screen.height * 0.01f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-			PlaceForItem_2 = new Rect((float)UnityEngine.Screen.width * 0.51f, (float)UnityEngine.Screen.height * 0.01f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-			PlaceForItem_3 = new Rect((float)UnityEngine.Screen.width * 0.62f, (float)UnityEngine.Screen.height * 0.01f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-			PlaceForItem_4 = new Rect((float)UnityEngine.Screen.width * 0.73f, (float)UnityEngine.Screen.height * 0.01f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-			PlaceForItem_5 = new Rect((float)UnityEngine.Screen.width * 0.4f, (float)UnityEngine.Screen.height * 0.21f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-			PlaceForItem_6 = new Rect((float)UnityEngine.Screen.width * 0.51f, (float)UnityEngine.Screen.height * 0.21f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-			PlaceForItem_7 = new Rect((float)UnityEngine.Screen.width * 0.62f, (float)UnityEngine.Screen.height * 0.21f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-			PlaceForItem_8 = new Rect((float)UnityEngine.Screen.width * 0.73f, (float)UnityEngine.Screen.height * 0.21f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
+			InventoryT = new Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.35f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+			PlaceForItem_1 = new Rect(UnityEngine.Screen.width * 0.4f, UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+			PlaceForItem_2 = new Rect(UnityEngine.Screen.width * 0.51f, UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+			PlaceForItem_3 = new Rect(UnityEngine.Screen.width * 0.62f, UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+			PlaceForItem_4 = new Rect(UnityEngine.Screen.width * 0.73f, UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+			PlaceForItem_5 = new Rect(UnityEngine.Screen.width * 0.4f, UnityEngine.Screen.height * 0.21f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+			PlaceForItem_6 = new Rect(UnityEngine.Screen.width * 0.51f, UnityEngine.Screen.height * 0.21f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+			PlaceForItem_7 = new Rect(UnityEngine.Screen.width * 0.62f, UnityEngine.Screen.height * 0.21f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+			PlaceForItem_8 = new Rect(UnityEngine.Screen.width * 0.73f, UnityEngine.Screen.height * 0.21f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
 			if (!OneLineInvent)
 			{
-				ArrowLeftR = new Rect((float)UnityEngine.Screen.width * 0.29f, (float)UnityEngine.Screen.height * 0.1f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-				ArrowRightR = new Rect((float)UnityEngine.Screen.width * 0.84f, (float)UnityEngine.Screen.height * 0.1f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
+				ArrowLeftR = new Rect(UnityEngine.Screen.width * 0.29f, UnityEngine.Screen.height * 0.1f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+				ArrowRightR = new Rect(UnityEngine.Screen.width * 0.84f, UnityEngine.Screen.height * 0.1f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
 			}
 			if (OneLineInvent == flag)
 			{
-				ArrowLeftR = new Rect((float)UnityEngine.Screen.width * 0.29f, (float)UnityEngine.Screen.height * 0.01f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
-				ArrowRightR = new Rect((float)UnityEngine.Screen.width * 0.84f, (float)UnityEngine.Screen.height * 0.01f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
+				ArrowLeftR = new Rect(UnityEngine.Screen.width * 0.29f, UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
+				ArrowRightR = new Rect(UnityEngine.Screen.width * 0.84f, UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
 			}
-			PlaceForItemQ_1 = new Rect((float)UnityEngine.Screen.width * 0.41f, (float)UnityEngine.Screen.height * 0.09f, (float)UnityEngine.Screen.width * InvWidth, (float)UnityEngine.Screen.width * 0.05f);
-			PlaceForItemQ_2 = new Rect((float)UnityEngine.Screen.width * 0.52f, (float)UnityEngine.Screen.height * 0.09f, (float)UnityEngine.Screen.width * InvWidth, (float)UnityEngine.Screen.width * 0.05f);
-			PlaceForItemQ_3 = new Rect((float)UnityEngine.Screen.width * 0.63f, (float)UnityEngine.Screen.height * 0.09f, (float)UnityEngine.Screen.width * InvWidth, (float)UnityEngine.Screen.width * 0.05f);
-			PlaceForItemQ_4 = new Rect((float)UnityEngine.Screen.width * 0.74f, (float)UnityEngine.Screen.height * 0.09f, (float)UnityEngine.Screen.width * InvWidth, (float)UnityEngine.Screen.width * 0.05f);
-			PlaceForItemQ_5 = new Rect((float)UnityEngine.Screen.width * 0.41f, (float)UnityEngine.Screen.height * 0.3f, (float)UnityEngine.Screen.width * InvWidth, (float)UnityEngine.Screen.width * 0.05f);
-			PlaceForItemQ_6 = new Rect((float)UnityEngine.Screen.width * 0.52f, (float)UnityEngine.Screen.height * 0.3f, (float)UnityEngine.Screen.width * InvWidth, (float)UnityEngine.Screen.width * 0.05f);
-			PlaceForItemQ_7 = new Rect((float)UnityEngine.Screen.width * 0.63f, (float)UnityEngine.Screen.height * 0.3f, (float)UnityEngine.Screen.width * InvWidth, (float)UnityEngine.Screen.width * 0.05f);
-			PlaceForItemQ_8 = new Rect((float)UnityEngine.Screen.width * 0.74f, (float)UnityEngine.Screen.height * 0.3f, (float)UnityEngine.Screen.width * InvWidth, (float)UnityEngine.Screen.width * 0.05f);
-			PlaceForWeapon = new Rect((float)UnityEngine.Screen.width * 0.01f, (float)UnityEngine.Screen.height * 0.2f, (float)UnityEngine.Screen.width * 0.1f, (float)UnityEngine.Screen.width * 0.1f);
+			PlaceForItemQ_1 = new Rect(UnityEngine.Screen.width * 0.41f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.width * InvWidth, UnityEngine.Screen.width * 0.05f);
+			PlaceForItemQ_2 = new Rect(UnityEngine.Screen.width * 0.52f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.width * InvWidth, UnityEngine.Screen.width * 0.05f);
+			PlaceForItemQ_3 = new Rect(UnityEngine.Screen.width * 0.63f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.width * InvWidth, UnityEngine.Screen.width * 0.05f);
+			PlaceForItemQ_4 = new Rect(UnityEngine.Screen.width * 0.74f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.width * InvWidth, UnityEngine.Screen.width * 0.05f);
+			PlaceForItemQ_5 = new Rect(UnityEngine.Screen.width * 0.41f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * InvWidth, UnityEngine.Screen.width * 0.05f);
+			PlaceForItemQ_6 = new Rect(UnityEngine.Screen.width * 0.52f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * InvWidth, UnityEngine.Screen.width * 0.05f);
+			PlaceForItemQ_7 = new Rect(UnityEngine.Screen.width * 0.63f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * InvWidth, UnityEngine.Screen.width * 0.05f);
+			PlaceForItemQ_8 = new Rect(UnityEngine.Screen.width * 0.74f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * InvWidth, UnityEngine.Screen.width * 0.05f);
+			PlaceForWeapon = new Rect(UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.2f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
 			for (int i = 0; i < Input.touchCount; i++)
 			{
 				touchPosition = Input.GetTouch(i).position;
