@@ -45,13 +45,13 @@ public class CustomJoystick : MonoBehaviour
 		{
 			// Left stick: a square of half the screen height in the bottom-left corner; the start
 			// point is its centre.
-			JoystickBaseR = new Rect((float)Screen.width * 0, Screen.height * 0.5f, Screen.height * this.JoystickSize, Screen.height * this.JoystickSize);
-			JoystickStartPoint = new Vector2((float)Screen.width * 0 + Screen.height * this.JoystickSize / 2, Screen.height * 0.5f + Screen.height * this.JoystickSize / 2);
+			JoystickBaseR = new Rect(Screen.width * 0, Screen.height * 0.5f, Screen.height * this.JoystickSize, Screen.height * this.JoystickSize);
+			JoystickStartPoint = new Vector2(Screen.width * 0 + Screen.height * this.JoystickSize / 2, Screen.height * 0.5f + Screen.height * this.JoystickSize / 2);
 		}
 		if (JoyMode == JoyM.RightJoy)
 		{
-			JoystickBaseR = new Rect((float)Screen.width * 0.7f, Screen.height * 0.5f, Screen.height * JoystickSize, Screen.height * JoystickSize);
-			JoystickStartPoint = new Vector2((float)Screen.width * 0.7f + Screen.height * JoystickSize / 2, Screen.height * 0.5f + Screen.height * JoystickSize / 2);
+			JoystickBaseR = new Rect(Screen.width * 0.7f, Screen.height * 0.5f, Screen.height * JoystickSize, Screen.height * JoystickSize);
+			JoystickStartPoint = new Vector2(Screen.width * 0.7f + Screen.height * JoystickSize / 2, Screen.height * 0.5f + Screen.height * JoystickSize / 2);
 		}
 		if (JoyMode == JoyM.RightPad)
 		{
@@ -62,14 +62,14 @@ public class CustomJoystick : MonoBehaviour
 		}
 		// The stick knob is a quarter of the base wide, so it is offset by an eighth to centre it
 		// on the point.
-		StickVector = new Vector2((float)JoystickStartPoint.x - (float)Screen.height * JoystickSize / 8, (float)JoystickStartPoint.y - (float)Screen.height * JoystickSize / 8);
-		StickStartVector = new Vector2((float)JoystickStartPoint.x - (float)Screen.height * JoystickSize / 8, (float)JoystickStartPoint.y - (float)Screen.height * JoystickSize / 8);
+		StickVector = new Vector2(JoystickStartPoint.x - Screen.height * JoystickSize / 8, JoystickStartPoint.y - Screen.height * JoystickSize / 8);
+		StickStartVector = new Vector2(JoystickStartPoint.x - Screen.height * JoystickSize / 8, JoystickStartPoint.y - Screen.height * JoystickSize / 8);
 	}
 
 	public virtual void Update()
 	{
 		bool ReadyToSent = true;
-		StickR = new Rect(StickVector.x, StickVector.y, Screen.height * JoystickSize / 4, (float)Screen.height * JoystickSize / 4);
+		StickR = new Rect(StickVector.x, StickVector.y, Screen.height * JoystickSize / 4, Screen.height * JoystickSize / 4);
 		if ((Player == null))
 		{
 			if (PlayerScanTimer != 0)
@@ -97,41 +97,41 @@ public class CustomJoystick : MonoBehaviour
 					// the base and outside the excluded rect.
 					if ((JoystickBaseR.Contains(touchPosition) == ReadyToSent && !ExeptR.Contains(touchPosition)))
 					{
-						StickVector = new Vector2((float)touchPosition.x - (float)Screen.height * JoystickSize / 8, (float)touchPosition.y - (float)Screen.height * JoystickSize / 8);
+						StickVector = new Vector2(touchPosition.x - Screen.height * JoystickSize / 8, touchPosition.y - Screen.height * JoystickSize / 8);
 						if ((this.JoyMode == JoyM.RightPad && Input.GetTouch(touchIndex).phase == TouchPhase.Began))
 						{
 							JoystickStartPoint = new Vector2(touchPosition.x, touchPosition.y);
 						}
 						// Offset is start minus touch, scaled to screen fractions, so dragging
 						// right or down gives negative values.
-						touchPosition.x = (float)JoystickStartPoint.x - (float)touchPosition.x;
-						touchPosition.y = (float)JoystickStartPoint.y - (float)touchPosition.y;
-						touchPosition.x = (float)touchPosition.x / (float)Screen.width;
-						touchPosition.y = touchPosition.y / (float)Screen.height;
+						touchPosition.x = JoystickStartPoint.x - touchPosition.x;
+						touchPosition.y = JoystickStartPoint.y - touchPosition.y;
+						touchPosition.x = touchPosition.x / Screen.width;
+						touchPosition.y = touchPosition.y / Screen.height;
 						x = 0;
 						y = 0;
 						// Dead zone is |offset| at or under 0.035 of the screen (0.07 of
 						// JoystickSize 0.5). Bands then run 0.035-0.05 ->1, 0.05-0.125 ->2,
 						// 0.125-0.2 ->3, beyond ->4. A right drag (negative offset) gives a
 						// negative x.
-						if (!((float)touchPosition.x <= this.JoystickSize * 0.07f) && !((float)touchPosition.x >= this.JoystickSize * 0.1f)) {x = 1;}
-						if (!((float)touchPosition.x < this.JoystickSize * 0.1f) && !((float)touchPosition.x >= this.JoystickSize * 0.25f)) {x = 2;}
-						if (!((float)touchPosition.x < this.JoystickSize * 0.25f) && !((float)touchPosition.x >= this.JoystickSize * 0.4f)) {x = 3;}
-						if (!((float)touchPosition.x < this.JoystickSize * 0.4f)) {x = 4;}
-						if (!((float)touchPosition.x >= -this.JoystickSize * 0.07f) && !((float)touchPosition.x <= -this.JoystickSize * 0.1f)) {x = -1;}
-						if (!((float)touchPosition.x > -this.JoystickSize * 0.1f) && !((float)touchPosition.x <= -this.JoystickSize * 0.25f)) {x = -2;}
-						if (!((float)touchPosition.x > -this.JoystickSize * 0.25f) && !((float)touchPosition.x <= -this.JoystickSize * 0.4f)) {x = -3;}
-						if (!((float)touchPosition.x > -this.JoystickSize * 0.4f)) {x = -4;}
+						if (!(touchPosition.x <= this.JoystickSize * 0.07f) && !(touchPosition.x >= this.JoystickSize * 0.1f)) {x = 1;}
+						if (!(touchPosition.x < this.JoystickSize * 0.1f) && !(touchPosition.x >= this.JoystickSize * 0.25f)) {x = 2;}
+						if (!(touchPosition.x < this.JoystickSize * 0.25f) && !(touchPosition.x >= this.JoystickSize * 0.4f)) {x = 3;}
+						if (!(touchPosition.x < this.JoystickSize * 0.4f)) {x = 4;}
+						if (!(touchPosition.x >= -this.JoystickSize * 0.07f) && !(touchPosition.x <= -this.JoystickSize * 0.1f)) {x = -1;}
+						if (!(touchPosition.x > -this.JoystickSize * 0.1f) && !(touchPosition.x <= -this.JoystickSize * 0.25f)) {x = -2;}
+						if (!(touchPosition.x > -this.JoystickSize * 0.25f) && !(touchPosition.x <= -this.JoystickSize * 0.4f)) {x = -3;}
+						if (!(touchPosition.x > -this.JoystickSize * 0.4f)) {x = -4;}
 						// y is sign-flipped against x: a drag up (positive offset) gives negative
 						// y, which FPSControl reads as forward.
-						if (!((float)touchPosition.y <= this.JoystickSize * 0.07f) && !((float)touchPosition.y >= this.JoystickSize * 0.1f)) {y = -1;}
-						if (!((float)touchPosition.y < this.JoystickSize * 0.1f) && !((float)touchPosition.y >= this.JoystickSize * 0.25f)) {y = -2;}
-						if (!((float)touchPosition.y < this.JoystickSize * 0.25f) && !((float)touchPosition.y >= this.JoystickSize * 0.4f)) {y = -3;}
-						if (!((float)touchPosition.y < this.JoystickSize * 0.4f)) {y = -4;}
-						if (!((float)touchPosition.y >= -this.JoystickSize * 0.07f) && !((float)touchPosition.y <= -this.JoystickSize * 0.1f)) {y = 1;}
-						if (!((float)touchPosition.y > -this.JoystickSize * 0.1f) && !((float)touchPosition.y <= -this.JoystickSize * 0.25f)) {y = 2;}
-						if (!((float)touchPosition.y > -this.JoystickSize * 0.25f) && !((float)touchPosition.y <= -this.JoystickSize * 0.4f)) {y = 3;}
-						if (!((float)touchPosition.y > -this.JoystickSize * 0.4f)) {y = 4;}
+						if (!(touchPosition.y <= this.JoystickSize * 0.07f) && !(touchPosition.y >= this.JoystickSize * 0.1f)) {y = -1;}
+						if (!(touchPosition.y < this.JoystickSize * 0.1f) && !(touchPosition.y >= this.JoystickSize * 0.25f)) {y = -2;}
+						if (!(touchPosition.y < this.JoystickSize * 0.25f) && !(touchPosition.y >= this.JoystickSize * 0.4f)) {y = -3;}
+						if (!(touchPosition.y < this.JoystickSize * 0.4f)) {y = -4;}
+						if (!(touchPosition.y >= -this.JoystickSize * 0.07f) && !(touchPosition.y <= -this.JoystickSize * 0.1f)) {y = 1;}
+						if (!(touchPosition.y > -this.JoystickSize * 0.1f) && !(touchPosition.y <= -this.JoystickSize * 0.25f)) {y = 2;}
+						if (!(touchPosition.y > -this.JoystickSize * 0.25f) && !(touchPosition.y <= -this.JoystickSize * 0.4f)) {y = 3;}
+						if (!(touchPosition.y > -this.JoystickSize * 0.4f)) {y = 4;}
 						if (this.JoyMode == JoyM.LeftJoy)
 						{
 							GameStat.JoyInputX = x;

@@ -45,17 +45,17 @@ public class FPSControl : MonoBehaviour
 	public virtual void Backward()
 	{
 		// Backing up runs at half the forward speed.
-		PlayerSpeedI = -(float)PlayerInitSpeed / 2;
+		PlayerSpeedI = -PlayerInitSpeed / 2;
 	}
 
 	public virtual void Left()
 	{
-		StrafeSpeedI = (float)PlayerInitSpeed * 1;
+		StrafeSpeedI = PlayerInitSpeed * 1;
 	}
 
 	public virtual void Right()
 	{
-		StrafeSpeedI = -(float)PlayerInitSpeed * 1;
+		StrafeSpeedI = -PlayerInitSpeed * 1;
 	}
 
 	public virtual void Update()
@@ -107,7 +107,7 @@ public class FPSControl : MonoBehaviour
 			{
 				if (YMove == -3 || YMove == -4)
 				{
-					PlayerSpeedI = (float)PlayerInitSpeed * 2;
+					PlayerSpeedI = PlayerInitSpeed * 2;
 				}
 				else
 				{
@@ -115,18 +115,18 @@ public class FPSControl : MonoBehaviour
 					{
 						if (Input.GetKey(KeyCode.LeftShift))
 						{
-							PlayerSpeedI = (float)PlayerInitSpeed * 2;
+							PlayerSpeedI = PlayerInitSpeed * 2;
 						}
 						else
 						{
-							PlayerSpeedI = (float)PlayerInitSpeed;
+							PlayerSpeedI = PlayerInitSpeed;
 						}
 					}
 					else
 					{
 						if (YMove == 1 || YMove == 2)
 						{
-							PlayerSpeedI = -(float)PlayerInitSpeed / 2;
+							PlayerSpeedI = -PlayerInitSpeed / 2;
 						}
 						else
 						{
@@ -147,25 +147,25 @@ public class FPSControl : MonoBehaviour
 			}
 			if (XMove == 1 || XMove == 2)
 			{
-				StrafeSpeedI = (float)PlayerInitSpeed * 1;
+				StrafeSpeedI = PlayerInitSpeed * 1;
 			}
 			else
 			{
 				if (XMove == 3 || XMove == 4)
 				{
-					StrafeSpeedI = (float)PlayerInitSpeed * 1.5f;
+					StrafeSpeedI = PlayerInitSpeed * 1.5f;
 				}
 				else
 				{
 					if (XMove == -1 || XMove == -2)
 					{
-						StrafeSpeedI = -(float)PlayerInitSpeed * 1;
+						StrafeSpeedI = -PlayerInitSpeed * 1;
 					}
 					else
 					{
 						if (XMove == -3 || XMove == -4)
 						{
-							StrafeSpeedI = -(float)PlayerInitSpeed * 1.5f;
+							StrafeSpeedI = -PlayerInitSpeed * 1.5f;
 						}
 						else
 						{
@@ -173,13 +173,13 @@ public class FPSControl : MonoBehaviour
 							// deflection.
 							if (Input.GetKey("a"))
 							{
-								StrafeSpeedI = (float)PlayerInitSpeed * 1.5f;
+								StrafeSpeedI = PlayerInitSpeed * 1.5f;
 							}
 							else
 							{
 								if (Input.GetKey("d"))
 								{
-									StrafeSpeedI = -(float)PlayerInitSpeed * 1.5f;
+									StrafeSpeedI = -PlayerInitSpeed * 1.5f;
 								}
 							}
 						}
@@ -190,7 +190,7 @@ public class FPSControl : MonoBehaviour
 			{
 				// Strafe is negated because positive StrafeSpeedI means left. SimpleMove applies
 				// gravity and takes speed per second.
-				MovingVector = new Vector3(-StrafeSpeedI, 0, (float)PlayerSpeedI);
+				MovingVector = new Vector3(-StrafeSpeedI, 0, PlayerSpeedI);
 				PlayerFwd = PlayerT.TransformDirection(MovingVector);
 				PlayerCtrl.SimpleMove(PlayerFwd);
 			}
