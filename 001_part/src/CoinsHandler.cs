@@ -142,14 +142,14 @@ public class CoinsHandler : MonoBehaviour
         {
             // Merges pending CoinsToAdd into the totals and clears them, so this must run once per
             // batch or the coins are lost or counted twice.
-            GameStat.CoinsTotal[Count] = (int)GameStat.CoinsTotal[Count] + (int)GameStat.CoinsToAdd[Count];
+            GameStat.CoinsTotal[Count] = GameStat.CoinsTotal[Count] + GameStat.CoinsToAdd[Count];
             GameStat.CoinsToAdd[Count] = 0;
             if (Count == 0)
-                PlayerPrefs.SetFloat("CoinsTotal", (int)GameStat.CoinsTotal[Count]);
+                PlayerPrefs.SetFloat("CoinsTotal", GameStat.CoinsTotal[Count]);
             if (Count == 1)
-                PlayerPrefs.SetFloat("AlterCoinsTotal", (int)GameStat.CoinsTotal[Count]);
+                PlayerPrefs.SetFloat("AlterCoinsTotal", GameStat.CoinsTotal[Count]);
             if (Count > 1)
-                PlayerPrefs.SetFloat("CoinsTotal" + Count, (int)GameStat.CoinsTotal[Count]);
+                PlayerPrefs.SetFloat("CoinsTotal" + Count, GameStat.CoinsTotal[Count]);
             Count--;
         }
     }

@@ -10,7 +10,7 @@ public class DamageRes : MonoBehaviour
     public virtual void TakeDamage(int Dam)
     {
         if (!Car)
-            GameStat.DamagePlayer((float)Dam, 0);
+            GameStat.DamagePlayer(Dam, 0);
         else
             GameStat.PlayerCarHP = GameStat.PlayerCarHP - Dam;
     }

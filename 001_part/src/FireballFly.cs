@@ -45,8 +45,8 @@ public class FireballFly : MonoBehaviour
 				Lifetime -= (1 * Time.deltaTime);
 				// Moves 15 units/s along Direction, so a 5 s lifetime reaches about 75 units
 				// unless Direction is not unit length.
-				transform.Translate(Direction * (float)15 * Time.deltaTime, Space.World);
-				transform.Rotate(Vector3.up * (float)1000 * Time.deltaTime);
+				transform.Translate(Direction * 15 * Time.deltaTime, Space.World);
+				transform.Rotate(Vector3.up * 1000 * Time.deltaTime);
 				// The 0.5 unit ray looks just ahead; at 60 fps a frame's step is 0.25, so thin
 				// colliders are not skipped.
 				if ((Physics.Raycast(FireballT.position, Direction, out hit, 0.5f, layerMask) && hit.collider != null))
@@ -56,7 +56,7 @@ public class FireballFly : MonoBehaviour
 					if ((hit.collider.GetComponent<Rigidbody>() != null))
 					{
 						// Push force grows with Skills[5] times 200 along the flight direction.
-						hit.collider.GetComponent<Rigidbody>().AddForce(Direction * (float)GameStat.Skills[5] * 200);
+						hit.collider.GetComponent<Rigidbody>().AddForce(Direction * GameStat.Skills[5] * 200);
 					}
 				}
 			}

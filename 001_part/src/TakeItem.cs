@@ -114,7 +114,7 @@ public class TakeItem : MonoBehaviour
 		{
 			GiveNow = UnityEngine.Random.Range(ItemsQuantity[0], ItemsQuantity[1]);
 			// Coins are scaled by the shared Modifer and truncated: 3 coins at 1.5 give 4.
-			GiveNow = (int)((float)GiveNow * Modifer);
+			GiveNow = (int)(GiveNow * Modifer);
 			GameStat.GiveCoin(GiveNow, CoinType);
 		}
 		if (ItemID != -1)
