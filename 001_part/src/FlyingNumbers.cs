@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -65,7 +64,7 @@ public class FlyingNumbers : MonoBehaviour
 	{
 		NumMovement[LastUsed].x = 0.4f;
 		NumMovement[LastUsed].y = 0.45f;
-		ShowTxt[LastUsed] = RuntimeServices.op_Addition("+ ", ShowVal);
+		ShowTxt[LastUsed] = "+ " + ShowVal;
 		Process();
 	}
 

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -625,7 +624,7 @@ public class InventoryUP : MonoBehaviour
 		if (ItemTexture != null)
 		{
 			GUI.DrawTexture(PlaceForItemLocateR, ItemTexture);
-			GUI.Label(PlaceForItemLocateQR, RuntimeServices.op_Addition(string.Empty, ItemID_N));
+			GUI.Label(PlaceForItemLocateQR, "" + ItemID_N);
 		}
 	}
 
@@ -641,6 +640,6 @@ public class InventoryUP : MonoBehaviour
 	public static void GiveItem(int NOfItems, int ItemID, string ItemName)
 	{
 		GameStat.Item[ItemID] = GameStat.Item[ItemID] + NOfItems;
-		GameStat.ShowMsg(RuntimeServices.op_Addition(RuntimeServices.op_Addition(ItemName, " + "), NOfItems));
+		GameStat.ShowMsg(ItemName + " + " + NOfItems);
 	}
 }

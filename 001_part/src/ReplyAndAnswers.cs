@@ -91,10 +91,7 @@ public class ReplyAndAnswers : MonoBehaviour
 				SetDialogT = ReplyTextLang1;
 			}
 			UMStats.SetDialog(PlayerCanLeave);
-			object respondObject = ThisObject;
-			if (!(respondObject is GameObject))
-				respondObject = Boo.Lang.Runtime.RuntimeServices.Coerce(respondObject, typeof(GameObject));
-			GameStat.DialogRespondObject = (GameObject)respondObject;
+			GameStat.DialogRespondObject = (GameObject)ThisObject;
 			GameStat.DialogTexts[0] = SetDialogT;
 			GameStat.DialogTexts[1] = ButtonName_1[GameStat.Lang];
 			GameStat.DialogTexts[2] = ButtonName_2[GameStat.Lang];
@@ -124,7 +121,7 @@ public class ReplyAndAnswers : MonoBehaviour
 			{
 				CamLocked = true;
 			}
-			if (CamLocked == true && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(InitalPlace, null) && (CamPlace != null))
+			if (CamLocked == true && (CamPlace != null))
 			{
 				// Lerp by deltaTime moves a fraction of the remaining distance each frame, easing
 				// toward CamPlace without reaching it exactly.

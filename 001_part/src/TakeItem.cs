@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -125,7 +124,7 @@ public class TakeItem : MonoBehaviour
 		// per language.
 		if (ItemName[0] != null)
 		{
-			GameStat.ShowMsg(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("+ ", GiveNow), " "), ItemName[GameStat.Lang]));
+			GameStat.ShowMsg("+ " + GiveNow + " " + ItemName[GameStat.Lang]);
 		}
 	}
 }
