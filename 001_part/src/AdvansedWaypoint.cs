@@ -86,8 +86,7 @@ public class AdvansedWaypoint : MonoBehaviour
 
   public void Update()
   {
-    var Do = true;
-    if(ScanForPoints == Do)
+    if(ScanForPoints == true)
     {
       // While all targets are empty, the scan is retried every 501 frames.
       if(Count > 0)
@@ -174,7 +173,6 @@ public class AdvansedWaypoint : MonoBehaviour
 
   public void CheckClose() 
   {
-    var Do = true;
     // A point counts only if it is at most DistToAdv + 1 away, more than 1 unit away (so the
     // waypoint does not pick itself) and visible.
     if(((PointsCount-1) <= AdvWay.Length) && (PointsCount > -1))
@@ -185,7 +183,7 @@ public class AdvansedWaypoint : MonoBehaviour
         {
           if(Vector3.Distance(AdvWay[PointsCount].transform.position, this.transform.position) > 1)
           {      
-            if(GearBox.CheckVisibility(this.gameObject, AdvWay[PointsCount]) == Do)
+            if(GearBox.CheckVisibility(this.gameObject, AdvWay[PointsCount]) == true)
             {
                SetNewPoint();  
             }

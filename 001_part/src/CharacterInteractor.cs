@@ -40,14 +40,13 @@ public class CharacterInteractor : MonoBehaviour
 
     public virtual void Start()
     {
-        bool Q = true;
         Buttons = new Rect(Screen.width * 0.5f, Screen.height * 0.5f, Screen.width * 0.15f, Screen.height * 0.05f);
         LocalGUI.fontSize = (int)(Screen.height * 0.04f);
 
         // This second assignment overrides the layout and font size set just above it.
         Buttons = new Rect(Screen.width * 0.5f, Screen.height * 0.5f, Screen.width * 0.1f, Screen.height * 0.15f);
         LocalGUI.fontSize = (int)(Screen.height * 0.09f);
-        if (GameStat.FPSGame == Q)
+        if (GameStat.FPSGame == true)
             Init(1);
         else
             Init(2);
@@ -55,7 +54,6 @@ public class CharacterInteractor : MonoBehaviour
 
     public virtual void Update()
     {
-        bool Q = true;
         if (CoolDown > 0)
             CoolDown--;
         if (RayObj != null)
@@ -106,7 +104,7 @@ public class CharacterInteractor : MonoBehaviour
                     // the countdown from an earlier hit expires.
                     if (hit.collider.tag == "WarpZone")
                         ItemType = 7;
-                    if (CanPush == Q)
+                    if (CanPush == true)
                     {
                         if (hit.collider.tag == "Push")
                         {

@@ -68,7 +68,6 @@ public class CustomJoystick : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool ReadyToSent = true;
 		StickR = new Rect(StickVector.x, StickVector.y, Screen.height * JoystickSize / 4, Screen.height * JoystickSize / 4);
 		if ((Player == null))
 		{
@@ -93,9 +92,7 @@ public class CustomJoystick : MonoBehaviour
 				{
 					touchPosition = Input.GetTouch(touchIndex).position;
 					touchPosition.y = Screen.height - touchPosition.y;
-					// ReadyToSent is always true here, so this just tests that the touch is inside
-					// the base and outside the excluded rect.
-					if ((JoystickBaseR.Contains(touchPosition) == ReadyToSent && !ExeptR.Contains(touchPosition)))
+					if ((JoystickBaseR.Contains(touchPosition) && !ExeptR.Contains(touchPosition)))
 					{
 						StickVector = new Vector2(touchPosition.x - Screen.height * JoystickSize / 8, touchPosition.y - Screen.height * JoystickSize / 8);
 						if ((this.JoyMode == JoyM.RightPad && Input.GetTouch(touchIndex).phase == TouchPhase.Began))

@@ -29,8 +29,7 @@ public class FloatingTxt : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool Q = true;
-        if (OnLook == Q)
+        if (OnLook == true)
         {
             // Only language indexes 0 and 1 show text; other values show nothing.
             if (GameStat.Lang == 0)

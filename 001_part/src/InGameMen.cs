@@ -82,9 +82,7 @@ public class InGameMen : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool showing = GameStat.Showing;
-		// Equivalent to showing == true.
-		if (!(showing != true))
+		if (GameStat.Showing)
 		{
 			if (GameStat.PlayerHP > 0)
 			{

@@ -118,8 +118,6 @@ public class InventoryUP : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		InventoryUP inventoryUP = this;
 		if (InventoryType != InTy.Hidden)
 		{
 			if (PressDelay != 0)
@@ -142,7 +140,7 @@ public class InventoryUP : MonoBehaviour
 				ArrowLeftR = new Rect(UnityEngine.Screen.width * 0.29f, UnityEngine.Screen.height * 0.1f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
 				ArrowRightR = new Rect(UnityEngine.Screen.width * 0.84f, UnityEngine.Screen.height * 0.1f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
 			}
-			if (OneLineInvent == flag)
+			if (OneLineInvent == true)
 			{
 				ArrowLeftR = new Rect(UnityEngine.Screen.width * 0.29f, UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
 				ArrowRightR = new Rect(UnityEngine.Screen.width * 0.84f, UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.width * 0.1f);
@@ -172,7 +170,7 @@ public class InventoryUP : MonoBehaviour
 					PressDelay = 10;
 					InventOpened = !InventOpened;
 				}
-				if (InventOpened != flag)
+				if (InventOpened != true)
 				{
 					continue;
 				}
@@ -199,37 +197,37 @@ public class InventoryUP : MonoBehaviour
 				{
 					// Only records the tapped cell number (1 to 8); OnGUI acts on it when it
 					// reaches the matching cell.
-					inventoryUP.DoSomthingWithItem(1);
+					DoSomthingWithItem(1);
 				}
 				if (PlaceForItem_2.Contains(touchPosition))
 				{
-					inventoryUP.DoSomthingWithItem(2);
+					DoSomthingWithItem(2);
 				}
 				if (PlaceForItem_3.Contains(touchPosition))
 				{
-					inventoryUP.DoSomthingWithItem(3);
+					DoSomthingWithItem(3);
 				}
 				if (PlaceForItem_4.Contains(touchPosition))
 				{
-					inventoryUP.DoSomthingWithItem(4);
+					DoSomthingWithItem(4);
 				}
 				if (!OneLineInvent)
 				{
 					if (PlaceForItem_5.Contains(touchPosition))
 					{
-						inventoryUP.DoSomthingWithItem(5);
+						DoSomthingWithItem(5);
 					}
 					if (PlaceForItem_6.Contains(touchPosition))
 					{
-						inventoryUP.DoSomthingWithItem(6);
+						DoSomthingWithItem(6);
 					}
 					if (PlaceForItem_7.Contains(touchPosition))
 					{
-						inventoryUP.DoSomthingWithItem(7);
+						DoSomthingWithItem(7);
 					}
 					if (PlaceForItem_8.Contains(touchPosition))
 					{
-						inventoryUP.DoSomthingWithItem(8);
+						DoSomthingWithItem(8);
 					}
 				}
 			}
@@ -238,15 +236,13 @@ public class InventoryUP : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
-		InventoryUP inventoryUP = this;
 		// The Hidden check is implied by the UseButton check.
 		if (InventoryType == InTy.UseButton && InventoryType != InTy.Hidden && Time.timeScale != 0f)
 		{
 			GUI.DrawTexture(InventoryT, InventoryBtn);
 			GUI.DrawTexture(InventoryT, Inventory);
 		}
-		if (InventOpened != flag || Time.timeScale == 0f)
+		if (InventOpened != true || Time.timeScale == 0f)
 		{
 			return;
 		}
@@ -269,7 +265,7 @@ public class InventoryUP : MonoBehaviour
 		{
 			GUI.DrawTexture(ArrowRightR, ArrowRight);
 		}
-		if (EquippingCharacter == flag)
+		if (EquippingCharacter == true)
 		{
 			GUI.DrawTexture(PlaceForWeapon, PlaceForItem);
 		}
@@ -292,7 +288,7 @@ public class InventoryUP : MonoBehaviour
 				// then cleared.
 				if (SlotPressedID == CellID + 1 && (MaxSlots - SlotsUsed) / (OneLineInvent ? 4 : 8) == ItemListing)
 				{
-					inventoryUP.ProsseingItem(ItemID);
+					ProsseingItem(ItemID);
 					SlotPressedID = -1;
 				}
 				if (!OneLineInvent)
@@ -302,23 +298,23 @@ public class InventoryUP : MonoBehaviour
 					// is 40.
 					if (ItemListing == 0 && SlotsUsed > 32)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 1 && SlotsUsed > 24 && SlotsUsed < 33)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 2 && SlotsUsed > 16 && SlotsUsed < 25)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 3 && SlotsUsed > 8 && SlotsUsed < 17)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 4 && SlotsUsed > 0 && SlotsUsed < 9)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					// Cell cycles 0 to 7 per two-row page; it advances only for owned items.
 					if (CellID < 7)
@@ -330,49 +326,49 @@ public class InventoryUP : MonoBehaviour
 						CellID = 0;
 					}
 				}
-				if (OneLineInvent == flag)
+				if (OneLineInvent == true)
 				{
 					// One-row pages of 4, ten pages across 40 slots, same counting as the two-row
 					// bands.
 					if (ItemListing == 0 && SlotsUsed > 36)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 1 && SlotsUsed > 32 && SlotsUsed < 37)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 2 && SlotsUsed > 28 && SlotsUsed < 33)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 3 && SlotsUsed > 24 && SlotsUsed < 29)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 4 && SlotsUsed > 20 && SlotsUsed < 25)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 5 && SlotsUsed > 16 && SlotsUsed < 21)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 6 && SlotsUsed > 12 && SlotsUsed < 17)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 7 && SlotsUsed > 8 && SlotsUsed < 13)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 8 && SlotsUsed > 4 && SlotsUsed < 9)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (ItemListing == 9 && SlotsUsed > 0 && SlotsUsed < 5)
 					{
-						inventoryUP.ShowItem();
+						ShowItem();
 					}
 					if (CellID < 3)
 					{
@@ -385,12 +381,12 @@ public class InventoryUP : MonoBehaviour
 				}
 				SlotsUsed--;
 				ItemID--;
-				inventoryUP.CheckCellID();
+				CheckCellID();
 			}
 			else
 			{
 				ItemID--;
-				inventoryUP.CheckCellID();
+				CheckCellID();
 			}
 		}
 	}

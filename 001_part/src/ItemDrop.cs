@@ -33,7 +33,6 @@ public class ItemDrop : MonoBehaviour
 
   public void Update ()
   {
-    var Do = true;
    if(Player == null)
    {
      Player = GameObject.FindWithTag("Player");
@@ -57,7 +56,7 @@ public class ItemDrop : MonoBehaviour
      }
     }
 
-    if(ItemDropped == Do)
+    if(ItemDropped == true)
     {
       // Pickup distance is measured to the monster, not to the dropped object, which appears 1
       // unit above the monster's position.

@@ -50,8 +50,6 @@ public void Awake(){
 
 public void Update(){
 
-    bool TrueVal = true;
-
     // Layout is rebuilt only every 21st frame, so a resized screen shows the old rectangles for up
     // to 20 frames.
     if(Count > 0) Count--;
@@ -66,7 +64,7 @@ public void Update(){
         RectContainer[2] = new Rect(Screen.width *  0.65f, Screen.height * MenHight, Screen.width * 0.35f, Screen.height * 0.1f);
         // When UMStats.USL is set, one extra 0.15 row is left free so Options and Exit move down
         // below the load button slot.
-        if(UMStats.USL == TrueVal) MenHight += 0.15f;
+        if(UMStats.USL == true) MenHight += 0.15f;
         OptionsR = new Rect(Screen.width *  0.65f, Screen.height * MenHight, Screen.width * 0.3f, Screen.height * 0.1f);
         MenHight += 0.15f;
         ExitR = new Rect(Screen.width *  0.65f, Screen.height * MenHight, Screen.width * 0.3f, Screen.height * 0.1f);
@@ -95,16 +93,14 @@ GUIStyle IMG = UMStats.IMG;
 GUIStyle AMG = UMStats.AMG;
 
 
-bool TrueVal = true;
 
-
-if(ShowTopScore == TrueVal){
+if(ShowTopScore == true){
     if (GUI.Button (RectContainer[0], UMLang.Score+":"+GameStat.TopScore[0], IMG)){
     }
 }
 // State 1 is the main menu and state 2 is the options screen; the back button below sets 1 again.
 if(GameStat.MenState == 1){
-    if(UMStats.USL == TrueVal) NG = UMLang.NewGame;
+    if(UMStats.USL == true) NG = UMLang.NewGame;
     else NG = UMLang.StartGame;
 
     if(MenMode == MenM.Normal)
@@ -115,7 +111,7 @@ if(GameStat.MenState == 1){
             SceneManager.LoadScene(GameStat.MainSceneName);
         }
 
-        if(UMStats.USL == TrueVal && UseCustomSaveLoad == false)
+        if(UMStats.USL == true && UseCustomSaveLoad == false)
         {
             // With no save slot the load button is drawn with the inactive style and does nothing.
             if(GameStat.SaveSlot == 0){
@@ -133,7 +129,7 @@ if(GameStat.MenState == 1){
 
         }
     }
-    if (OptionsOn == TrueVal && GUI.Button (OptionsR, UMLang.Options, AMG)){
+    if (OptionsOn == true && GUI.Button (OptionsR, UMLang.Options, AMG)){
         GameStat.MenState = 2;
     }
     if (GUI.Button (ExitR, UMLang.Exit, AMG)||Input.GetKeyDown(KeyCode.Escape)){

@@ -222,7 +222,7 @@ public class Monster : MonoBehaviour
 	}
 
     public void Update() 
-    {   bool True = true;
+    {
         
         // Death is sent once, on the first frame after HP reaches zero; receivers such as
         // RagControl get it then too.
@@ -237,7 +237,7 @@ public class Monster : MonoBehaviour
 			// Beyond 70 units the whole AI is skipped and the animator turned off to save work; it
 			// is turned back on once when the player returns.
 			if(Dist < 70)
-			{	if(farCheck == True)
+			{	if(farCheck == true)
 				{	if(animator!=null)animator.enabled = true;
 					farCheck = false;
 				}
@@ -277,9 +277,9 @@ public class Monster : MonoBehaviour
                 {   
                     if(!FolPlayer && !DoingSomething)LookAtPlayer();
                     
-                    if(DoingSomething == True) curSpeed = 0; else
-                    if(FolPlayer == True)
-                    {   if(GameStat.PlayerController.enabled == True) 
+                    if(DoingSomething == true) curSpeed = 0; else
+                    if(FolPlayer == true)
+                    {   if(GameStat.PlayerController.enabled == true) 
                         MovingToPlayer(); else
                         curSpeed = 0;
                     }
@@ -290,14 +290,14 @@ public class Monster : MonoBehaviour
                     // When sight is checked every frame, a visible player raises full alarm;
                     // otherwise StartAlarm(2) only resets the timer without setting Alarm.
                     if(Dist < AlarmRange && !UsingFieldOfView)
-                    if(CheckVis() == True) {   if(!Alarm) StartAlarm(1); }
+                    if(CheckVis() == true) {   if(!Alarm) StartAlarm(1); }
 					else StartAlarm(2);
                     
 					//checking vis of player
 					//---------------------------
-                    if(Alarm == True && NotBusy == True)
+                    if(Alarm == true && NotBusy == true)
                     if(Dist > AttackRange * 0.8f) MovingToPlayer(); else
-                    if(GearBox.CheckVisibility(ScanO, GameStat.PlayerO) == True) 
+                    if(GearBox.CheckVisibility(ScanO, GameStat.PlayerO) == true) 
 					{	StartAttack();
 					}
                     
@@ -316,7 +316,7 @@ public class Monster : MonoBehaviour
                 //-----------------------------------------------------------------------------
                 if(Behavior == Beh.Agressive && AtkRe < AttackRecharge/2 && NotBusy == false)
                 {   if(animator != null)
-                    {   if(animator.GetBool("Attack") == True)
+                    {   if(animator.GetBool("Attack") == true)
                         {   if(AttackSound != null)AttackSound.Play();
                             
                             AnimSet("Attack", false);
@@ -329,7 +329,7 @@ public class Monster : MonoBehaviour
                             }                        
                         }
                     } else
-                    if(AttackDone == True) 
+                    if(AttackDone == true) 
                     {   AttackDone = false;
                         if(Dist <= AttackRange)
                         {   if(AttackType == Atc.Normal) PlayerObj.SendMessage("TakeDamage", MonsterDamage);
@@ -341,9 +341,9 @@ public class Monster : MonoBehaviour
                 // The cone sweeps only outside the inner 40% of AlarmRange; a player closer than
                 // that raises the alarm at once. For example, with range 10 that means closer than
                 // 4 units.
-                if(Dist < AlarmRange && UsingFieldOfView == True && Alarm == false)
+                if(Dist < AlarmRange && UsingFieldOfView == true && Alarm == false)
                 if(Dist > AlarmRange * 0.4f)
-                {   if(ScanPPong == True)
+                {   if(ScanPPong == true)
                     {   ScanT.Rotate(Vector3.up, 1);
                         if(ScanAngle != 0) ScanAngle--;
 
@@ -374,7 +374,7 @@ public class Monster : MonoBehaviour
                 
             //patorling and behavior when no alarm
                 
-                if(!TalkingWithPlayer && NotBusy == True && Alarm == false)
+                if(!TalkingWithPlayer && NotBusy == true && Alarm == false)
                 {   if(CurrentWaypointT != null)
                         WayDist = Vector3.Distance(CurrentWaypointT.position, MonsterObjP);
 
@@ -440,7 +440,7 @@ public class Monster : MonoBehaviour
                 
                 // During a turn-based fight the battle screen's HP value follows this monster's
                 // HP.
-                if(GameStat.Turn > 0 && AttackDone == True)
+                if(GameStat.Turn > 0 && AttackDone == true)
                 TurnBasedBattle.MonsterHP = MonsterHP;
             
 
@@ -457,7 +457,7 @@ public class Monster : MonoBehaviour
 
     
     public void TakeDamage(float TakenDamage)
-    {   bool True = true;
+    {
 	
         // Escaping monsters switch to running for the closest escape point once hit.
         if(Behavior == Beh.Escaping)
@@ -491,7 +491,7 @@ public class Monster : MonoBehaviour
         // Any hit turns a neutral character hostile for good.
         if(Behavior == Beh.Neutral)
         {   Behavior = Beh.Agressive;
-            AnimSet("Agro", True);
+            AnimSet("Agro", true);
             
             if(!Alarm) StartAlarm(1);
         }
@@ -539,8 +539,8 @@ public class Monster : MonoBehaviour
     /// Also drops any running attack, so a monster that switches target does not finish a swing.
     /// </summary>
     public void FindClosestWayPoint()
-    {   bool True = true;
-        if(Escape == True)
+    {
+        if(Escape == true)
         CurrentWaypointO = GearBox.FindClosest(MonsterObj, "AdvansedWaypoint", "EscapePoint");
         else
         CurrentWaypointO = GearBox.FindClosest(MonsterObj, "AdvansedWaypoint");
@@ -565,10 +565,10 @@ public class Monster : MonoBehaviour
 	/// Mode 1 reports follow state as 1 or 0; every other mode returns 0.
 	/// </summary>
 	public int GetStat(int Mode)
-	{	bool True = true;
+	{
 		
 		if(Mode==1)
-		if(FolPlayer == True) return 1; else
+		if(FolPlayer == true) return 1; else
 		return 0;
 		
 		return 0;
@@ -623,10 +623,10 @@ public class Monster : MonoBehaviour
     /// timer to 10 seconds.
     /// </summary>
     public void StartAlarm(int ModeA)
-    {   bool True = true;
+    {
 
         if(ModeA == 1)
-        {   if(DoingSomething == True)
+        {   if(DoingSomething == true)
             {   DoingSomething = false;
                 MonsterChill = 2;
             
@@ -683,7 +683,7 @@ public class Monster : MonoBehaviour
     }
     
     public void WaypointPatroling()
-    {   bool True = true;
+    {
 
         // Arrival radius 1; on arrival the waypoint component is told this monster is there
         // through WID.
@@ -694,7 +694,7 @@ public class Monster : MonoBehaviour
             if(!Zombified) curSpeed = MonsterSpeed; else
             curSpeed = MonsterSpeed * 0.5f;
 		
-			if(Walking == True)
+			if(Walking == true)
 			curSpeed = curSpeed * 0.5f;
         } else
         {    MonsterChill = 2;
@@ -705,7 +705,7 @@ public class Monster : MonoBehaviour
     }
     
     public void WanderingLocation()
-    {   bool True = true;
+    {
 
         // Arrival radius 2; on arrival the target is cleared and a new one requested through
         // StartScan.
@@ -716,7 +716,7 @@ public class Monster : MonoBehaviour
             if(!Zombified) curSpeed = MonsterSpeed; else
             curSpeed = MonsterSpeed * 0.5f;
 		
-			if(Walking == True)
+			if(Walking == true)
 			curSpeed = curSpeed * 0.5f;
         } else
         {    MonsterChill = 2;

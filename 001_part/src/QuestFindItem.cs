@@ -27,10 +27,9 @@ static public bool QuestComplited;
 
 
 public void Start(){
-bool TrueVal = true;
   QuestComplited = false;
       CollectedItems = 0;
-    if(ActiveAtStart == TrueVal) InitQ();
+    if(ActiveAtStart == true) InitQ();
     else QestIsActive = false;
 
     PortraitR = new Rect(Screen.width * 0.8f,Screen.height * 0.2f,Screen.width * 0.07f,Screen.width * 0.07f);
@@ -54,9 +53,7 @@ public void Update(){
 
 public void OnGUI(){
 
-bool TrueVal = true;
-
-if(QestIsActive == TrueVal){
+if(QestIsActive == true){
 GUIStyle IMG = UMStats.IMG;
         GUI.DrawTexture(PortraitR,ItemPortrait);
         GUI.Label(CounterR,CollectedItems+"/"+NowManyItemsToCollect,IMG);

@@ -39,13 +39,12 @@ public void Start(){
 /// checking every frame.
 /// </summary>
 public void Update(){
-    bool TrueVal = true;
     if (!QuestComplited)
     {
 
         RangeTO = Vector3.Distance(ThisObT.position, GameStat.PlayerT.position);
 
-        if (ThisCheckCondition() == TrueVal) {
+        if (ThisCheckCondition() == true) {
             if (Mode == FQMd.AllOnce) {
                 GameStat.mainQuest[IDOfQuest] = SetQuestValue;
                 QuestComplited = true;

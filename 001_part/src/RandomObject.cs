@@ -31,19 +31,17 @@ public class RandomObject : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		bool flag = true;
 		ThisObject = gameObject;
 		UnityEngine.Random.seed = GameStat.LevelSeed;
 		UnityEngine.Random.InitState(ThisObject.GetInstanceID());
 		// 0..100 inclusive, so ChanseOnAppear 100 always shows and 0 shows only on a roll of 0.
 		RandomVal = UnityEngine.Random.Range(0, 101);
-		if (RandomRotation == flag)
+		if (RandomRotation == true)
 		{
 			Quaternion rotation = ThisObject.transform.rotation;
 			// Only the y component of a random quaternion is written into the rotation, so the
 			// result is not normalised.
-			float rotation2 = UnityEngine.Random.rotation.y;
-			rotation.y = rotation2;
+			rotation.y = UnityEngine.Random.rotation.y;
 			ThisObject.transform.rotation = rotation;
 		}
 	}

@@ -42,7 +42,6 @@ public class Respavner : MonoBehaviour
 
   public void Update()
   {
-    var Do = true;
     // Counts down in seconds; once it runs out the spawner stays armed until the player is farther
     // than MinDistance.
     if(TimerP > 0)
@@ -59,14 +58,14 @@ public class Respavner : MonoBehaviour
     DistRtoP = Vector3.Distance(PlayerT.position, RespT.position);
   
     // Each spawn uses up one of the shared GameStat.MaxMonsters; nothing shown here gives it back.
-    if((DistRtoP > MinDistance) && (CanResp == Do) && (GameStat.MaxMonsters > 0))
+    if((DistRtoP > MinDistance) && (CanResp == true) && (GameStat.MaxMonsters > 0))
     {
       CanResp = false;
       TimerP = Timer;
       GameStat.MaxMonsters--;
       if(SpawnAlternative == false) Spawn(1);
 
-      if(SpawnAlternative == Do)
+      if(SpawnAlternative == true)
       {
         if(StartRespAlternAfterQuest == false) 
         {

@@ -23,14 +23,11 @@ SignObjectS.SetActive(false);
 
 public void Update () 
 {
-bool boo;
-boo=true;
-
 if (Timer!=0)
 Timer--;
 else
 {
-    if (SignObjectS.activeInHierarchy==boo)
+    if (SignObjectS.activeInHierarchy==true)
     HideSign();
 }
 

@@ -38,7 +38,6 @@ public void Awake () {
 
 public void Update () {
 
-bool TrueVal = true;
 if(Move == Motion.FlyAround) ThisTransform.RotateAround (OTRAT.position, Vector3.up, RotateAroundSpeed * Time.deltaTime);
 // Lerp by speed times frame time slows as it nears the target and never quite reaches it; a factor
 // of 1 or more jumps straight there.
@@ -47,9 +46,9 @@ if(Move == Motion.Popup) ThisTransform.position = Vector3.Lerp(ThisTransform.pos
 // or 0 as On toggles, so starts and stops are gradual.
 if(Move == Motion.Rotation) ThisTransform.Rotate(Vector3.forward * StartRotTime *  Time.deltaTime);
 if(Move == Motion.LookAtPlayer) ThisTransform.LookAt(PlayerT);
-if(On == TrueVal)
+if(On == true)
 if(Move == Motion.Rotation) if(StartRotTime < RotateAroundSpeed) StartRotTime += 10 * Time.deltaTime;
-if(On != TrueVal)
+if(On != true)
 if(Move == Motion.Rotation) if(StartRotTime > 0) StartRotTime -= 10 * Time.deltaTime;
 
 if(CollDown != 0) CollDown--;
@@ -58,10 +57,9 @@ if(CollDown != 0) CollDown--;
 
 
 public void Trigger () {
-    bool TrueVal = true;
     // After a toggle, further Trigger calls are ignored for 100 frames.
     if(CollDown == 0){
-    if(On == TrueVal) On = false;
+    if(On == true) On = false;
     else On = true;
         CollDown = 100;
     }

@@ -28,11 +28,10 @@ public void Start(){
 }
 
 public void Update(){
-    bool TrueVal = true;
     // PressDelay is static and counts frames; the character button works only once it reaches 0.
     if(PressDelay > 0) PressDelay--;
 
-    if(Shown == TrueVal) {
+    if(Shown == true) {
         if(Input.GetKeyDown(KeyCode.Escape)) {
             Shown = false;
             // Closing with Escape restores time scale 1 and TimeStat 1.
@@ -47,7 +46,6 @@ public void Update(){
 public void OnGUI()
 {
 
-    bool TrueVal = true;
     if(GameStat.Showing == false){
         if(GameStat.ConvState == 0)
         {
@@ -61,7 +59,7 @@ public void OnGUI()
             }
         }
 
-        if(Shown == TrueVal)
+        if(Shown == true)
         {
             GUI.DrawTexture(RamkaR,Ramka);
             if (GUI.Button (SkMenR, UMLang.Stats, LocalMen)){

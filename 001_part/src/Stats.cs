@@ -144,13 +144,10 @@ SaveTrigger=true;
 public void Start()
 {
 
-bool boo;
-boo=true;
-    
 // The font is set in Start, after Awake has made sure DialogGUI exists.
 DialogGUI.font=DialogFont; // assign dialog font
 
-if (GameStat.Demo==boo)
+if (GameStat.Demo==true)
 {
     if (FullAndDemo[0]!=null)
     FullAndDemo[0].SetActive(false);
@@ -172,9 +169,6 @@ GameStat.NoInterface=0; // reset no interface state
 
 public void Update ()
 {
-bool boo;
-boo=true;
-
     // allow hide interface
     if (Input.GetKeyDown("n"))
     {
@@ -199,7 +193,7 @@ boo=true;
 
 	// The save runs in Update rather than Awake, so it happens after other components have
 	// finished Awake.
-	if (SaveTrigger==boo)
+	if (SaveTrigger==true)
 	{
 	GameStat.SaveGame();
 	SaveTrigger=false;
@@ -230,7 +224,7 @@ boo=true;
 	}
 
 
-	if (BackAndExit==boo)
+	if (BackAndExit==true)
 	{
 		if(Input.GetKey(KeyCode.Escape) && BackTimer==0) 
 		{
@@ -393,8 +387,6 @@ GameStat.DialogRespondObject.SendMessage("GetAction",3);
 
 	public void DrawButtons () 
 	{
-	bool boo;
-	boo=true;
 	// A dialog answer is hidden when its text is "nan" or empty. Answers are sent as 1-based
 	// indices through "CheckPa".
 	if (GameStat.DialogTexts[1]!="nan" && GameStat.DialogTexts[1]!="")
@@ -442,7 +434,7 @@ GameStat.DialogRespondObject.SendMessage("GetAction",3);
 
 	// +++++++++++++++++++++++++ Area for leave button ++++++++++++++++++++++++++++++++
 
-	if (PlayerCanLeave==boo)
+	if (PlayerCanLeave==true)
 	{
 	
 		// Only a 001 ReplyAndAnswers node offers the leave button, which calls that node directly.
@@ -495,7 +487,7 @@ GameStat.DialogRespondObject.SendMessage("GetAction",3);
 			GameStat.DialogRespondObject.SendMessage("CheckPa",4); 
 		}
 		
-		if (PlayerCanLeave==boo)
+		if (PlayerCanLeave==true)
 		{ 
 			GLBox.UI3Button(MobileButtonPositon[4].x, MobileButtonPositon[4].y);
 			if (GUI.Button (MobileButtonRect[4], "5", DialogGUI)) 

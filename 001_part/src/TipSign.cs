@@ -13,10 +13,7 @@ ThisTranform=transform;
 
 public void Update ()
 {
-bool boo;
-boo=true;
-
-	if (Rotating==boo)
+	if (Rotating==true)
 	ThisTranform.Rotate(0, 30*Time.deltaTime, 0);
 
 

@@ -173,11 +173,9 @@ public class UMLang : MonoBehaviour
 	
 	public void Awake()
 	{
-		bool ITrue = true;
-		
 		Debug.Log(Application.systemLanguage);
 		
-		if(Auto == ITrue)
+		if(Auto == true)
 		if(Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)
 			GameStat.Lang = 1;
 		

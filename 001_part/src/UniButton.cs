@@ -70,14 +70,11 @@ public void Start()
 public void Update () 
 {
 
-bool boo;
-boo=true;
-	
 	if (HighInsteadWidth==false && WidthInsteadHigh==false)
 	ButtonRect = new Rect ((Screen.width * XRect), Screen.height * InsertButtonHigh, Screen.width * ButtonWidth, Screen.height * ButtonHigh);	
-	if (HighInsteadWidth==boo)
+	if (HighInsteadWidth==true)
 	ButtonRect = new Rect ((Screen.width * XRect), Screen.height * InsertButtonHigh, Screen.height * ButtonWidth, Screen.height * ButtonHigh);	
-	if (WidthInsteadHigh==boo)
+	if (WidthInsteadHigh==true)
 	ButtonRect = new Rect ((Screen.width * XRect), Screen.height * InsertButtonHigh, Screen.width * ButtonWidth, Screen.width * ButtonHigh);	
 	
 	
@@ -113,9 +110,6 @@ boo=true;
 
 public void OnGUI () 
 {
-bool boo;
-boo=true;
-
 if (GameStat.NoInterface==0)
 {
 GUI.depth=GUILevel;
@@ -131,7 +125,7 @@ else
 }
 
 // do not disappear if more
-if (DoNotDisappearIfMore==boo && DoNotDisappearIfLess==false)
+if (DoNotDisappearIfMore==true && DoNotDisappearIfLess==false)
 {
 if (GameStat.MenState>=AppearIfMenuStatus)
     HandleButton();
@@ -140,7 +134,7 @@ else
 }
 
 // do not disappear if less
-if (DoNotDisappearIfLess==boo && DoNotDisappearIfMore==false)
+if (DoNotDisappearIfLess==true && DoNotDisappearIfMore==false)
 {
 if (GameStat.MenState<=AppearIfMenuStatus)
     HandleButton();
@@ -149,7 +143,7 @@ else
 }
 
 // doesn't disppear anyway
-if (DoNotDisappearIfLess==boo && DoNotDisappearIfMore==boo)
+if (DoNotDisappearIfLess==true && DoNotDisappearIfMore==true)
 HandleButton();
 }
 }
