@@ -85,78 +85,74 @@ public class CustomJoystick : MonoBehaviour
 		}
 		if (GameStat.TimeStat == 1)
 		{
+			for (var touchIndex = 0; touchIndex < Input.touchCount; touchIndex++)
 			{
-				var lastTouch = Input.touchCount - 1;
-				var touchIndex = 0;
-				for (touchIndex = 0; (touchIndex <= lastTouch); touchIndex++)
+				touchPosition = Input.GetTouch(touchIndex).position;
+				touchPosition.y = Screen.height - touchPosition.y;
+				if ((JoystickBaseR.Contains(touchPosition) && !ExeptR.Contains(touchPosition)))
 				{
-					touchPosition = Input.GetTouch(touchIndex).position;
-					touchPosition.y = Screen.height - touchPosition.y;
-					if ((JoystickBaseR.Contains(touchPosition) && !ExeptR.Contains(touchPosition)))
+					StickVector = new Vector2(touchPosition.x - Screen.height * JoystickSize / 8, touchPosition.y - Screen.height * JoystickSize / 8);
+					if ((this.JoyMode == JoyM.RightPad && Input.GetTouch(touchIndex).phase == TouchPhase.Began))
 					{
-						StickVector = new Vector2(touchPosition.x - Screen.height * JoystickSize / 8, touchPosition.y - Screen.height * JoystickSize / 8);
-						if ((this.JoyMode == JoyM.RightPad && Input.GetTouch(touchIndex).phase == TouchPhase.Began))
-						{
-							JoystickStartPoint = new Vector2(touchPosition.x, touchPosition.y);
-						}
-						// Offset is start minus touch, scaled to screen fractions, so dragging
-						// right or down gives negative values.
-						touchPosition.x = JoystickStartPoint.x - touchPosition.x;
-						touchPosition.y = JoystickStartPoint.y - touchPosition.y;
-						touchPosition.x = touchPosition.x / Screen.width;
-						touchPosition.y = touchPosition.y / Screen.height;
-						x = 0;
-						y = 0;
-						// Dead zone is |offset| at or under 0.035 of the screen (0.07 of
-						// JoystickSize 0.5). Bands then run 0.035-0.05 ->1, 0.05-0.125 ->2,
-						// 0.125-0.2 ->3, beyond ->4. A right drag (negative offset) gives a
-						// negative x.
-						if (!(touchPosition.x <= this.JoystickSize * 0.07f) && !(touchPosition.x >= this.JoystickSize * 0.1f)) {x = 1;}
-						if (!(touchPosition.x < this.JoystickSize * 0.1f) && !(touchPosition.x >= this.JoystickSize * 0.25f)) {x = 2;}
-						if (!(touchPosition.x < this.JoystickSize * 0.25f) && !(touchPosition.x >= this.JoystickSize * 0.4f)) {x = 3;}
-						if (!(touchPosition.x < this.JoystickSize * 0.4f)) {x = 4;}
-						if (!(touchPosition.x >= -this.JoystickSize * 0.07f) && !(touchPosition.x <= -this.JoystickSize * 0.1f)) {x = -1;}
-						if (!(touchPosition.x > -this.JoystickSize * 0.1f) && !(touchPosition.x <= -this.JoystickSize * 0.25f)) {x = -2;}
-						if (!(touchPosition.x > -this.JoystickSize * 0.25f) && !(touchPosition.x <= -this.JoystickSize * 0.4f)) {x = -3;}
-						if (!(touchPosition.x > -this.JoystickSize * 0.4f)) {x = -4;}
-						// y is sign-flipped against x: a drag up (positive offset) gives negative
-						// y, which FPSControl reads as forward.
-						if (!(touchPosition.y <= this.JoystickSize * 0.07f) && !(touchPosition.y >= this.JoystickSize * 0.1f)) {y = -1;}
-						if (!(touchPosition.y < this.JoystickSize * 0.1f) && !(touchPosition.y >= this.JoystickSize * 0.25f)) {y = -2;}
-						if (!(touchPosition.y < this.JoystickSize * 0.25f) && !(touchPosition.y >= this.JoystickSize * 0.4f)) {y = -3;}
-						if (!(touchPosition.y < this.JoystickSize * 0.4f)) {y = -4;}
-						if (!(touchPosition.y >= -this.JoystickSize * 0.07f) && !(touchPosition.y <= -this.JoystickSize * 0.1f)) {y = 1;}
-						if (!(touchPosition.y > -this.JoystickSize * 0.1f) && !(touchPosition.y <= -this.JoystickSize * 0.25f)) {y = 2;}
-						if (!(touchPosition.y > -this.JoystickSize * 0.25f) && !(touchPosition.y <= -this.JoystickSize * 0.4f)) {y = 3;}
-						if (!(touchPosition.y > -this.JoystickSize * 0.4f)) {y = 4;}
-						if (this.JoyMode == JoyM.LeftJoy)
-						{
-							GameStat.JoyInputX = x;
-							GameStat.JoyInputY = y;
-						}
-						if (this.JoyMode == JoyM.RightJoy || this.JoyMode == JoyM.RightPad)
-						{
-							GameStat.JoyInputRX = x;
-							GameStat.JoyInputRY = y;
-						}
+						JoystickStartPoint = new Vector2(touchPosition.x, touchPosition.y);
 					}
-					// Any touch ending, even one outside this joystick, resets the knob and zeroes
-					// this joystick's output.
-					if ((Input.GetTouch(touchIndex).phase == TouchPhase.Ended || Input.GetTouch(touchIndex).phase == TouchPhase.Canceled))
+					// Offset is start minus touch, scaled to screen fractions, so dragging
+					// right or down gives negative values.
+					touchPosition.x = JoystickStartPoint.x - touchPosition.x;
+					touchPosition.y = JoystickStartPoint.y - touchPosition.y;
+					touchPosition.x = touchPosition.x / Screen.width;
+					touchPosition.y = touchPosition.y / Screen.height;
+					x = 0;
+					y = 0;
+					// Dead zone is |offset| at or under 0.035 of the screen (0.07 of
+					// JoystickSize 0.5). Bands then run 0.035-0.05 ->1, 0.05-0.125 ->2,
+					// 0.125-0.2 ->3, beyond ->4. A right drag (negative offset) gives a
+					// negative x.
+					if (!(touchPosition.x <= this.JoystickSize * 0.07f) && !(touchPosition.x >= this.JoystickSize * 0.1f)) {x = 1;}
+					if (!(touchPosition.x < this.JoystickSize * 0.1f) && !(touchPosition.x >= this.JoystickSize * 0.25f)) {x = 2;}
+					if (!(touchPosition.x < this.JoystickSize * 0.25f) && !(touchPosition.x >= this.JoystickSize * 0.4f)) {x = 3;}
+					if (!(touchPosition.x < this.JoystickSize * 0.4f)) {x = 4;}
+					if (!(touchPosition.x >= -this.JoystickSize * 0.07f) && !(touchPosition.x <= -this.JoystickSize * 0.1f)) {x = -1;}
+					if (!(touchPosition.x > -this.JoystickSize * 0.1f) && !(touchPosition.x <= -this.JoystickSize * 0.25f)) {x = -2;}
+					if (!(touchPosition.x > -this.JoystickSize * 0.25f) && !(touchPosition.x <= -this.JoystickSize * 0.4f)) {x = -3;}
+					if (!(touchPosition.x > -this.JoystickSize * 0.4f)) {x = -4;}
+					// y is sign-flipped against x: a drag up (positive offset) gives negative
+					// y, which FPSControl reads as forward.
+					if (!(touchPosition.y <= this.JoystickSize * 0.07f) && !(touchPosition.y >= this.JoystickSize * 0.1f)) {y = -1;}
+					if (!(touchPosition.y < this.JoystickSize * 0.1f) && !(touchPosition.y >= this.JoystickSize * 0.25f)) {y = -2;}
+					if (!(touchPosition.y < this.JoystickSize * 0.25f) && !(touchPosition.y >= this.JoystickSize * 0.4f)) {y = -3;}
+					if (!(touchPosition.y < this.JoystickSize * 0.4f)) {y = -4;}
+					if (!(touchPosition.y >= -this.JoystickSize * 0.07f) && !(touchPosition.y <= -this.JoystickSize * 0.1f)) {y = 1;}
+					if (!(touchPosition.y > -this.JoystickSize * 0.1f) && !(touchPosition.y <= -this.JoystickSize * 0.25f)) {y = 2;}
+					if (!(touchPosition.y > -this.JoystickSize * 0.25f) && !(touchPosition.y <= -this.JoystickSize * 0.4f)) {y = 3;}
+					if (!(touchPosition.y > -this.JoystickSize * 0.4f)) {y = 4;}
+					if (this.JoyMode == JoyM.LeftJoy)
 					{
-						StickVector = StickStartVector;
-						x = 0;
-						y = 0;
-						if (this.JoyMode == JoyM.LeftJoy)
-						{
-							GameStat.JoyInputX = 0;
-							GameStat.JoyInputY = 0;
-						}
-						if (this.JoyMode == JoyM.RightJoy || this.JoyMode == JoyM.RightPad)
-						{
-							GameStat.JoyInputRX = 0;
-							GameStat.JoyInputRY = 0;
-						}
+						GameStat.JoyInputX = x;
+						GameStat.JoyInputY = y;
+					}
+					if (this.JoyMode == JoyM.RightJoy || this.JoyMode == JoyM.RightPad)
+					{
+						GameStat.JoyInputRX = x;
+						GameStat.JoyInputRY = y;
+					}
+				}
+				// Any touch ending, even one outside this joystick, resets the knob and zeroes
+				// this joystick's output.
+				if ((Input.GetTouch(touchIndex).phase == TouchPhase.Ended || Input.GetTouch(touchIndex).phase == TouchPhase.Canceled))
+				{
+					StickVector = StickStartVector;
+					x = 0;
+					y = 0;
+					if (this.JoyMode == JoyM.LeftJoy)
+					{
+						GameStat.JoyInputX = 0;
+						GameStat.JoyInputY = 0;
+					}
+					if (this.JoyMode == JoyM.RightJoy || this.JoyMode == JoyM.RightPad)
+					{
+						GameStat.JoyInputRX = 0;
+						GameStat.JoyInputRY = 0;
 					}
 				}
 			}

@@ -35,16 +35,13 @@ public class MTButtons : MonoBehaviour
 	{
 		if (GameStat.TimeStat == 1)
 		{
-			var lastTouch = Input.touchCount - 1;
-			var touchIndex = 0;
-			for (touchIndex = 0; (touchIndex <= lastTouch); touchIndex++)
+			for (var touchIndex = 0; touchIndex < Input.touchCount; touchIndex++)
 			{
 				// Touch positions have their origin at the bottom-left, GUI rects at the top-left,
 				// so y is flipped before testing.
 				touchPosition = Input.GetTouch(touchIndex).position;
 				touchPosition.y = Screen.height - touchPosition.y;
-				var i = 0;
-				for (i = 0; (i < ButtonPlaces.Length); i++)
+				for (var i = 0; i < ButtonPlaces.Length; i++)
 				{
 					// A place of (0,0) means the slot is unused; such a button is neither drawn
 					// nor pressable.
