@@ -182,7 +182,7 @@ public void Update ()
     if (GameStat.TimerCon>0)
     GameStat.TimerCon--;
 
-    // The leave button a 001 dialog node offers through SetDialog ends with that dialog.
+    // The leave button a ReplyAndAnswers node offers through SetDialog ends with that dialog.
     if (GameStat.ConvState==0)
     PlayerCanLeave=false;
     
@@ -437,7 +437,7 @@ GameStat.DialogRespondObject.SendMessage("GetAction",3);
 	if (PlayerCanLeave==true)
 	{
 	
-		// Only a 001 ReplyAndAnswers node offers the leave button, which calls that node directly.
+		// Only a ReplyAndAnswers node offers the leave button, which calls that node directly.
 		if (GUI.Button (ButtonRect[4], "5. "+UMLang.LeaveT, DialogGUI)) 
 			(GameStat.DialogRespondObject.GetComponent(typeof(ReplyAndAnswers))as ReplyAndAnswers).CheckPa(5);
 			
