@@ -6,7 +6,7 @@ public GameObject ObjectToRotateAround;
 private Transform OTRAT;
 private Vector3 InitT; //Start Transform
 public float RotateAroundSpeed;
-private float StartRotTime;
+private float CurRotSpeed;
 
 public bool On = true;
 private int CollDown;
@@ -42,14 +42,14 @@ if(Move == Motion.FlyAround) ThisTransform.RotateAround (OTRAT.position, Vector3
 // Lerp by speed times frame time slows as it nears the target and never quite reaches it; a factor
 // of 1 or more jumps straight there.
 if(Move == Motion.Popup) ThisTransform.position = Vector3.Lerp(ThisTransform.position, InitT, RotateAroundSpeed * Time.deltaTime);
-// Rotation spins at StartRotTime, which ramps up or down by 10 per second toward RotateAroundSpeed
+// Rotation spins at CurRotSpeed, which ramps up or down by 10 per second toward RotateAroundSpeed
 // or 0 as On toggles, so starts and stops are gradual.
-if(Move == Motion.Rotation) ThisTransform.Rotate(Vector3.forward * StartRotTime *  Time.deltaTime);
+if(Move == Motion.Rotation) ThisTransform.Rotate(Vector3.forward * CurRotSpeed *  Time.deltaTime);
 if(Move == Motion.LookAtPlayer) ThisTransform.LookAt(PlayerT);
 if(On == true)
-if(Move == Motion.Rotation) if(StartRotTime < RotateAroundSpeed) StartRotTime += 10 * Time.deltaTime;
+if(Move == Motion.Rotation) if(CurRotSpeed < RotateAroundSpeed) CurRotSpeed += 10 * Time.deltaTime;
 if(On != true)
-if(Move == Motion.Rotation) if(StartRotTime > 0) StartRotTime -= 10 * Time.deltaTime;
+if(Move == Motion.Rotation) if(CurRotSpeed > 0) CurRotSpeed -= 10 * Time.deltaTime;
 
 if(CollDown != 0) CollDown--;
 
