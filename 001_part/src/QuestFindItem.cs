@@ -54,9 +54,8 @@ public void Update(){
 public void OnGUI(){
 
 if(QestIsActive == true){
-GUIStyle IMG = UMStats.IMG;
         GUI.DrawTexture(PortraitR,ItemPortrait);
-        GUI.Label(CounterR,CollectedItems+"/"+NowManyItemsToCollect,IMG);
+        GUI.Label(CounterR,CollectedItems+"/"+NowManyItemsToCollect,UMStats.IMG);
     }
 
 }
