@@ -9,7 +9,7 @@ public class NPCTalk : MonoBehaviour
 
 	private Transform ThisTransform;
 
-	public int ItemId = -(1);
+	public int ItemId = -1;
 
 	public bool UseTalkSign = false;
 
@@ -65,7 +65,7 @@ public class NPCTalk : MonoBehaviour
 	{
 		if (TalkMode == ModeTal.Device)
 		{
-			if (ItemId != -(1))
+			if (ItemId != -1)
 			{
 				if (GameStat.ItemStat[ItemId] == 0)
 				{

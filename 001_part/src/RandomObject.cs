@@ -52,10 +52,10 @@ public class RandomObject : MonoBehaviour
 		{
 			if (RandomVal > ChanseOnAppear)
 			{
-				ThisObject.SetActive(value: false);
+				ThisObject.SetActive(false);
 				if (AltObject != null)
 				{
-					AltObject.SetActive(value: false);
+					AltObject.SetActive(false);
 				}
 			}
 			else if (AltObject != null)
@@ -63,13 +63,13 @@ public class RandomObject : MonoBehaviour
 				// Among shown rolls, values above 50 swap in AltObject instead of this object.
 				if (RandomVal > 50)
 				{
-					AltObject.SetActive(value: true);
-					ThisObject.SetActive(value: false);
+					AltObject.SetActive(true);
+					ThisObject.SetActive(false);
 				}
 				else
 				{
-					AltObject.SetActive(value: false);
-					ThisObject.SetActive(value: true);
+					AltObject.SetActive(false);
+					ThisObject.SetActive(true);
 				}
 			}
 		}
@@ -79,13 +79,13 @@ public class RandomObject : MonoBehaviour
 			{
 				if (AllPossible[Count] != null)
 				{
-					AllPossible[Count].SetActive(value: false);
+					AllPossible[Count].SetActive(false);
 				}
 			}
 			// Every entry is hidden first and one index is picked uniformly; a null entry at that
 			// index throws.
 			RandomVal = UnityEngine.Random.Range(0, AllPossible.Length);
-			AllPossible[RandomVal].SetActive(value: true);
+			AllPossible[RandomVal].SetActive(true);
 		}
 	}
 }

@@ -174,7 +174,7 @@ public class ReplyAndAnswers : MonoBehaviour
 			{
 				// The door id is stored before the scene loads so the next scene can read it.
 				GameStat.LastEnteredDoor = MoveToLocationDoorID[0];
-				UnityEngine.SceneManagement.SceneManager.LoadScene(MoveToLocation[0]); ;
+				UnityEngine.SceneManagement.SceneManager.LoadScene(MoveToLocation[0]);
 				GameStat.ConvState = 0;
 			}
 		}

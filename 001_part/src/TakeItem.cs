@@ -50,7 +50,7 @@ public class TakeItem : MonoBehaviour
 		ThisObjectT = ThisObject.transform;
 		if (ItemID != -1 && GameStat.ItemStat[ItemID] == 1)
 		{
-			ThisObject.SetActive(value: false);
+			ThisObject.SetActive(false);
 		}
 	}
 
@@ -78,7 +78,7 @@ public class TakeItem : MonoBehaviour
 
 	public virtual void Click()
 	{
-		ThisObject.SetActive(value: false);
+		ThisObject.SetActive(false);
 		GameStat.CurrScore[0] = GameStat.CurrScore[0] + GivePoints;
 		if (!AddPoints)
 		{
